@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Xml;
+using System.Collections;
+using System.Text;
+using MimeRia.Infrastructure.Interface.Constants;
+using MimeRia.Infrastructure.bribeLioSharedServices.SFT;
+using MimeRia.Infrastructure.PersistenceManager.ConfigManager;
+using System.Xml.Serialization;
+using MimeRia.Infrastructure.Interface.BusinessEntities;
+
+namespace MimeRia.Infrastructure.Library.Helper
+{
+    /// <summary>
+    /// Summary description for ConfigUtil.
+    /// </summary>
+    public class ConfigUtil
+    {
+        public ConfigUtil()
+        {
+        }
+
+        // Pass in 2 xmlDoc in ConfigValue format.
+        // src = new XML
+        // dest = old XML
+        // purpose: 1. remove whats not in newxml & old XML
+        //          2. add whats in newxml & not in oldXML
+        //          3. make sure existing config in Oldxml not gets over written by newxml
+
+        public static XmlDataDocument SynchronizeXmlDoc(XmlDataDocument src, XmlDataDocument dest)
+        {
+            // Hashtable.Add throws on a duplicate key in dest, so stored keys must be unique.
+            Hashtable ht = new Hashtable();
+            ConfigXmlValues destCXV = (ConfigXmlValues)(dest.DataSet);
+            foreach (ConfigXmlValues.ConfigValueRow r in destCXV.ConfigValue)
+            {
+                ht.Add(r.Key, r);
+            }
+            ConfigXmlValues.ConfigValueRow tmp;
+            String keyValue;
+            ConfigXmlValues srcCXV = (ConfigXmlValues)(src.DataSet);
+            foreach (ConfigXmlValues.ConfigValueRow r in srcCXV.ConfigValue)
+            {
+                keyValue = r.Key; // Get key for every row from src.
+                tmp = (ConfigXmlValues.ConfigValueRow)(ht[keyValue]); // get key values from oldxml
+                // Only Value carries over; DefaultValue and the key set come from src. Keys found
+                // only in dest are dropped.
+                if (tmp != null) r.Value = tmp.Value;   // if found in oldxml, carry its value over to src
+            }
+            // AcceptChanges marks the edits as the new baseline, so the dataset reports no pending
+            // changes afterwards.
+            src.DataSet.AcceptChanges();
+            return src;
+        }
+
+        // This is to populate new config which will be used as destination
+        public static XmlDataDocument GetDefaultConfig()
+        {
+            // Builds the same XML as the facade's PopulateDefaults, with no escaping of Name or
+            // Tag.
+            StringBuilder defaultXml = new StringBuilder();
+            defaultXml.Append("<ConfigValues>\n");
+
+            IEnumerator ie = Configs.ISFT.Enumerator();
+
+            while (ie.MoveNext())
+            {
+                defaultXml.Append("<ConfigValue>\n");
+
+                SFTPrototype sftprototype = (SFTPrototype)ie.Current;
+                defaultXml.Append("<Key>" + sftprototype.Name + "</Key>\n");
+                defaultXml.Append("<Value>" + sftprototype.Tag + "</Value>\n");
+                defaultXml.Append("<DefaultValue>" + sftprototype.Tag + "</DefaultValue>\n");
+
+                defaultXml.Append("</ConfigValue>\n");
+            }
+
+            defaultXml.Append("</ConfigValues>\n");
+
+            // Convert the xml to a strongly typed dataset for synchronization with the database settings
+            ConfigXmlValues cxv = new ConfigXmlValues();
+            XmlDataDocument xmlDataDocument = new XmlDataDocument(cxv);
+            xmlDataDocument.LoadXml(defaultXml.ToString());
+            return xmlDataDocument;
+        }
+        /// <summary>
+        /// Populate NewRootConfigValue after doing deserialization of datadocument values 
+        /// </summary>
+        public static ConfigValues SynchronizeXMLDataDocumentWithNewRootConfigValue(XmlDataDocument dataDocument)
+        {
+            ConfigValues Neworigvalues = null;
+            XmlSerializer NewXmlSerializer = new XmlSerializer(typeof(ConfigValues));
+            using (StringReader reader = new StringReader(dataDocument.InnerXml))
+            {
+                // Throws InvalidOperationException when the XML does not match the ConfigValues
+                // schema.
+                Neworigvalues = (ConfigValues)NewXmlSerializer.Deserialize(reader);
+            }
+            return Neworigvalues;
+        }
+
+    }
+}
