@@ -38,12 +38,13 @@ namespace MimeRia.Infrastructure.Library
             // exact name.
             Stream xsdStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(string.Format("{1}.{0}", xsdResourceName, typeof(XmlValidationHelper).Namespace));
             XmlTextReader schemaReader = new XmlTextReader(xsdStream);
-            xsdStream.Dispose();
 
             XmlReaderSettings settings = new XmlReaderSettings();
+            settings.ValidationType = ValidationType.Schema;
 
             // schemaUri is the target namespace the schema is registered under.
             settings.Schemas.Add(schemaUri, schemaReader);
+            xsdStream.Dispose();
 
             StringReader xmlTextReader = new StringReader(xml);
             // The caller owns the returned reader and must dispose it; DeserializeXml does this

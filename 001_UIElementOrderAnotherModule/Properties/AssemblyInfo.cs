@@ -1,0 +1,4 @@
+using Microsoft.Practices.CompositeUI;
+
+[assembly: Module("UIElementOrder.AnotherModule")]
+[assembly: ModuleDependency("UIElementOrder.Infrastructure.Module")]

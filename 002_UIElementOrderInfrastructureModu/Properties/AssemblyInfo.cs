@@ -1,0 +1,3 @@
+using Microsoft.Practices.CompositeUI;
+
+[assembly: Module("UIElementOrder.Infrastructure.Module")]

@@ -1,0 +1,155 @@
+// Stand-in for Microsoft.Practices.CompositeUI.EventBroker of the Composite UI library: a small
+// working replacement written from this program's callers. Events marked [EventPublication] fire
+// the methods marked [EventSubscription] for the same topic, within the publication's scope.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+
+namespace Microsoft.Practices.CompositeUI.EventBroker
+{
+    /// <summary>Which subscribers a publication reaches.</summary>
+    public enum PublicationScope
+    {
+        Global,
+        WorkItem,
+        Descendants
+    }
+
+    /// <summary>On which thread a subscriber runs.</summary>
+    public enum ThreadOption
+    {
+        Publisher,
+        UserInterface,
+        Background
+    }
+
+    [AttributeUsage(AttributeTargets.Event, AllowMultiple = true)]
+    public class EventPublicationAttribute : Attribute
+    {
+        public EventPublicationAttribute(string topic, PublicationScope scope)
+        {
+            Topic = topic;
+            Scope = scope;
+        }
+
+        public string Topic { get; private set; }
+        public PublicationScope Scope { get; private set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public class EventSubscriptionAttribute : Attribute
+    {
+        public EventSubscriptionAttribute(string topic)
+        {
+            Topic = topic;
+        }
+
+        public EventSubscriptionAttribute(string topic, ThreadOption threadOption)
+        {
+            Topic = topic;
+            ThreadOption = threadOption;
+        }
+
+        public string Topic { get; private set; }
+        public ThreadOption ThreadOption { get; set; }
+    }
+
+    /// <summary>The topics of the application; every work item shares its root's.</summary>
+    public class EventTopicCollection
+    {
+        private readonly WorkItem owner;
+        private readonly Dictionary<string, EventTopic> topics = new Dictionary<string, EventTopic>();
+
+        public EventTopicCollection(WorkItem owner)
+        {
+            this.owner = owner;
+        }
+
+        public EventTopic this[string topic]
+        {
+            get
+            {
+                if (owner.Parent != null)
+                    return owner.RootWorkItem.EventTopics[topic];
+                EventTopic eventTopic;
+                if (!topics.TryGetValue(topic, out eventTopic))
+                    topics.Add(topic, eventTopic = new EventTopic(topic));
+                return eventTopic;
+            }
+        }
+    }
+
+    /// <summary>One topic with its subscribers.</summary>
+    public class EventTopic
+    {
+        private class Subscription
+        {
+            public object Target;
+            public MethodInfo Method;
+            public WorkItem WorkItem;
+            public ThreadOption ThreadOption;
+            public SynchronizationContext Context;
+        }
+
+        private class Publication
+        {
+            public EventTopic Topic;
+            public WorkItem WorkItem;
+            public PublicationScope Scope;
+
+            public void Handle(object sender, EventArgs e)
+            {
+                Topic.Fire(sender, e, WorkItem, Scope);
+            }
+        }
+
+        private readonly List<Subscription> subscriptions = new List<Subscription>();
+
+        public EventTopic(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+
+        public void AddSubscription(object target, MethodInfo method, WorkItem workItem, ThreadOption threadOption)
+        {
+            subscriptions.Add(new Subscription { Target = target, Method = method, WorkItem = workItem, ThreadOption = threadOption, Context = SynchronizationContext.Current });
+        }
+
+        public void AddPublication(object publisher, EventInfo eventInfo, WorkItem workItem, PublicationScope scope)
+        {
+            Publication publication = new Publication { Topic = this, WorkItem = workItem, Scope = scope };
+            eventInfo.AddEventHandler(publisher, Delegate.CreateDelegate(eventInfo.EventHandlerType, publication, typeof(Publication).GetMethod("Handle")));
+        }
+
+        /// <summary>Calls the subscribers that the scope reaches from the publishing work item.</summary>
+        public void Fire(object sender, EventArgs e, WorkItem workItem, PublicationScope scope)
+        {
+            foreach (Subscription subscription in subscriptions.ToArray())
+            {
+                if (scope == PublicationScope.WorkItem && subscription.WorkItem != workItem)
+                    continue;
+                if (scope == PublicationScope.Descendants && !IsDescendant(subscription.WorkItem, workItem))
+                    continue;
+                Subscription current = subscription;
+                SendOrPostCallback call = state => current.Method.Invoke(current.Target, new object[] { sender, e });
+                if (current.ThreadOption == ThreadOption.Background)
+                    ThreadPool.QueueUserWorkItem(state => call(null));
+                else if (current.ThreadOption == ThreadOption.UserInterface && current.Context != null && current.Context != SynchronizationContext.Current)
+                    current.Context.Send(call, null);
+                else
+                    call(null);
+            }
+        }
+
+        private static bool IsDescendant(WorkItem workItem, WorkItem ancestor)
+        {
+            for (; workItem != null; workItem = workItem.Parent)
+                if (workItem == ancestor)
+                    return true;
+            return false;
+        }
+    }
+}

@@ -1,0 +1,297 @@
+// Stand-in for Microsoft.Practices.CompositeUI.WorkItem of the Composite UI library: a small
+// working replacement written from this program's callers. A work item holds services, child
+// work items, items, smart parts, workspaces, UI extension sites, commands and event topics;
+// lookups of services, sites and commands go up the parent chain.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Practices.CompositeUI.Commands;
+using Microsoft.Practices.CompositeUI.EventBroker;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.ObjectBuilder;
+
+namespace Microsoft.Practices.CompositeUI
+{
+    /// <summary>Marks a constructor parameter or property that receives a service.</summary>
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property)]
+    public class ServiceDependencyAttribute : Attribute
+    {
+        /// <summary>The type the service is registered as; the member's type when null.</summary>
+        public Type Type { get; set; }
+    }
+
+    public class WorkItem
+    {
+        private WorkItem parent;
+        private readonly ServiceCollection services;
+        private readonly ManagedObjectCollection<WorkItem> workItems;
+        private readonly ManagedObjectCollection<object> items;
+        private readonly ManagedObjectCollection<object> smartParts;
+        private readonly ManagedObjectCollection<IWorkspace> workspaces;
+        private readonly UIExtensionSiteCollection uiExtensionSites;
+        private readonly CommandCollection commands;
+        private readonly EventTopicCollection eventTopics;
+
+        public WorkItem()
+        {
+            ID = Guid.NewGuid().ToString();
+            services = new ServiceCollection(this);
+            workItems = new ManagedObjectCollection<WorkItem>(this, AddChild);
+            items = new ManagedObjectCollection<object>(this, BuildUp);
+            smartParts = new ManagedObjectCollection<object>(this, BuildUp);
+            workspaces = new ManagedObjectCollection<IWorkspace>(this, null);
+            uiExtensionSites = new UIExtensionSiteCollection(this);
+            commands = new CommandCollection(this);
+            eventTopics = new EventTopicCollection(this);
+            services.Add(typeof(WorkItem), this);
+            if (GetType() != typeof(WorkItem))
+                services.Add(GetType(), this);
+        }
+
+        public string ID { get; set; }
+        public WorkItem Parent { get { return parent; } }
+        public WorkItem RootWorkItem { get { return parent == null ? this : parent.RootWorkItem; } }
+        public ServiceCollection Services { get { return services; } }
+        public ManagedObjectCollection<WorkItem> WorkItems { get { return workItems; } }
+        public ManagedObjectCollection<object> Items { get { return items; } }
+        public ManagedObjectCollection<object> SmartParts { get { return smartParts; } }
+        public ManagedObjectCollection<IWorkspace> Workspaces { get { return workspaces; } }
+        public UIExtensionSiteCollection UIExtensionSites { get { return uiExtensionSites; } }
+        public CommandCollection Commands { get { return commands; } }
+        public EventTopicCollection EventTopics { get { return eventTopics; } }
+
+        /// <summary>Runs once the work item is built into its parent.</summary>
+        protected virtual void OnInitialized()
+        {
+        }
+
+        private void AddChild(object child)
+        {
+            WorkItem workItem = (WorkItem)child;
+            workItem.parent = this;
+            workItem.BuildUp(workItem);
+            workItem.OnInitialized();
+        }
+
+        /// <summary>Creates an object of the type with its constructor's dependencies and builds it up.</summary>
+        public object BuildNew(Type type)
+        {
+            ConstructorInfo[] ctors = type.GetConstructors();
+            ConstructorInfo ctor = Array.Find(ctors, c => c.IsDefined(typeof(InjectionConstructorAttribute), false));
+            if (ctor == null)
+                ctor = ctors.Length == 1 ? ctors[0] : type.GetConstructor(Type.EmptyTypes);
+            if (ctor == null)
+                throw new InvalidOperationException("No constructor to build " + type.FullName);
+            ParameterInfo[] parameters = ctor.GetParameters();
+            object[] args = new object[parameters.Length];
+            for (int i = 0; i < parameters.Length; i++)
+                args[i] = Resolve(parameters[i].ParameterType, parameters[i].GetCustomAttributes(false), type);
+            object built = ctor.Invoke(args);
+            if (!(built is WorkItem))
+                BuildUp(built);
+            return built;
+        }
+
+        private object Resolve(Type type, object[] attributes, Type owner)
+        {
+            foreach (object attribute in attributes)
+            {
+                ServiceDependencyAttribute dependency = attribute as ServiceDependencyAttribute;
+                if (dependency != null)
+                {
+                    object service = services.Get(dependency.Type ?? type);
+                    if (service == null)
+                        throw new ServiceMissingException(dependency.Type ?? type, owner);
+                    return service;
+                }
+                if (attribute is CreateNewAttribute)
+                    return BuildNew(type);
+            }
+            return services.Get(type) ?? BuildNew(type);
+        }
+
+        /// <summary>Injects the object's properties and wires its events, subscriptions and command handlers.</summary>
+        public void BuildUp(object target)
+        {
+            Type type = target.GetType();
+            foreach (PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                object[] attributes = property.GetCustomAttributes(true);
+                if (property.CanWrite && Array.Exists(attributes, a => a is ServiceDependencyAttribute || a is CreateNewAttribute))
+                    property.SetValue(target, Resolve(property.PropertyType, attributes, type), null);
+            }
+            foreach (EventInfo eventInfo in type.GetEvents(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                foreach (EventPublicationAttribute publication in eventInfo.GetCustomAttributes(typeof(EventPublicationAttribute), true))
+                    eventTopics[publication.Topic].AddPublication(target, eventInfo, this, publication.Scope);
+            foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                foreach (EventSubscriptionAttribute subscription in method.GetCustomAttributes(typeof(EventSubscriptionAttribute), true))
+                    eventTopics[subscription.Topic].AddSubscription(target, method, this, subscription.ThreadOption);
+                foreach (CommandHandlerAttribute handler in method.GetCustomAttributes(typeof(CommandHandlerAttribute), true))
+                    commands[handler.CommandName].ExecuteAction += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), target, method);
+            }
+        }
+    }
+
+    /// <summary>Thrown when a required service dependency is not registered.</summary>
+    public class ServiceMissingException : Exception
+    {
+        public ServiceMissingException(Type serviceType, Type owner)
+            : base("The service " + serviceType.FullName + " needed by " + owner.FullName + " is not registered.")
+        {
+        }
+    }
+
+    /// <summary>Objects of a work item kept by id; adding one builds it into the work item.</summary>
+    public class ManagedObjectCollection<T> : IEnumerable<KeyValuePair<string, T>>
+    {
+        private readonly WorkItem owner;
+        private readonly Action<object> onAdded;
+        private readonly List<KeyValuePair<string, T>> entries = new List<KeyValuePair<string, T>>();
+
+        public ManagedObjectCollection(WorkItem owner, Action<object> onAdded)
+        {
+            this.owner = owner;
+            this.onAdded = onAdded;
+        }
+
+        public int Count { get { return entries.Count; } }
+
+        public T this[string id] { get { return Get(id); } }
+
+        public void Add(T item)
+        {
+            Add(item, null);
+        }
+
+        public void Add(T item, string id)
+        {
+            if (id == null)
+                id = item is WorkItem ? ((WorkItem)(object)item).ID : Guid.NewGuid().ToString();
+            if (Get(id) != null)
+                throw new ArgumentException("An object with the id " + id + " is already in the collection.");
+            entries.Add(new KeyValuePair<string, T>(id, item));
+            if (onAdded != null)
+                onAdded(item);
+        }
+
+        public TTypeToBuild AddNew<TTypeToBuild>() where TTypeToBuild : T
+        {
+            return AddNew<TTypeToBuild>(null);
+        }
+
+        public TTypeToBuild AddNew<TTypeToBuild>(string id) where TTypeToBuild : T
+        {
+            TTypeToBuild item = typeof(WorkItem).IsAssignableFrom(typeof(TTypeToBuild))
+                ? Activator.CreateInstance<TTypeToBuild>()
+                : (TTypeToBuild)owner.BuildNew(typeof(TTypeToBuild));
+            entries.Add(new KeyValuePair<string, T>(id ?? (item is WorkItem ? ((WorkItem)(object)item).ID : Guid.NewGuid().ToString()), item));
+            if (item is WorkItem && onAdded != null)
+                onAdded(item);
+            return item;
+        }
+
+        public T Get(string id)
+        {
+            foreach (KeyValuePair<string, T> entry in entries)
+                if (entry.Key == id)
+                    return entry.Value;
+            return default(T);
+        }
+
+        public bool Contains(object item)
+        {
+            return entries.Exists(e => Equals(e.Value, item));
+        }
+
+        public void Remove(T item)
+        {
+            entries.RemoveAll(e => Equals(e.Value, item));
+        }
+
+        public IEnumerator<KeyValuePair<string, T>> GetEnumerator()
+        {
+            return entries.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    /// <summary>Services of a work item by the type they are registered as; Get looks up the parents too.</summary>
+    public class ServiceCollection
+    {
+        private readonly WorkItem owner;
+        private readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
+        private readonly Dictionary<Type, Type> onDemand = new Dictionary<Type, Type>();
+
+        public ServiceCollection(WorkItem owner)
+        {
+            this.owner = owner;
+        }
+
+        public void Add(Type registerAs, object service)
+        {
+            if (services.ContainsKey(registerAs) || onDemand.ContainsKey(registerAs))
+                throw new ArgumentException("A service of type " + registerAs.FullName + " is already registered.");
+            services.Add(registerAs, service);
+        }
+
+        public void Add<TService>(TService service)
+        {
+            Add(typeof(TService), service);
+        }
+
+        public TService AddNew<TService>()
+        {
+            return AddNew<TService, TService>();
+        }
+
+        public TRegisterAs AddNew<TService, TRegisterAs>() where TService : TRegisterAs
+        {
+            TRegisterAs service = (TRegisterAs)owner.BuildNew(typeof(TService));
+            Add(typeof(TRegisterAs), service);
+            return service;
+        }
+
+        /// <summary>Registers a service that is built the first time it is asked for.</summary>
+        public void AddOnDemand(Type serviceType, Type registerAs)
+        {
+            if (services.ContainsKey(registerAs) || onDemand.ContainsKey(registerAs))
+                throw new ArgumentException("A service of type " + registerAs.FullName + " is already registered.");
+            onDemand.Add(registerAs, serviceType);
+        }
+
+        public bool Contains(Type serviceType)
+        {
+            return services.ContainsKey(serviceType) || onDemand.ContainsKey(serviceType);
+        }
+
+        public object Get(Type serviceType)
+        {
+            Type toBuild;
+            if (onDemand.TryGetValue(serviceType, out toBuild))
+            {
+                onDemand.Remove(serviceType);
+                services.Add(serviceType, owner.BuildNew(toBuild));
+            }
+            object service;
+            if (services.TryGetValue(serviceType, out service))
+                return service;
+            return owner.Parent == null ? null : owner.Parent.Services.Get(serviceType);
+        }
+
+        public TService Get<TService>()
+        {
+            return (TService)Get(typeof(TService));
+        }
+
+        public void Remove(Type serviceType)
+        {
+            services.Remove(serviceType);
+            onDemand.Remove(serviceType);
+        }
+    }
+}
