@@ -1,9 +1,11 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.Services;
+using MimeRia.Infrastructure.Interface;
+using MimeRia.Infrastructure.Interface.Services;
+using MimeRia.Infrastructure.Library.Helper;
 using MimeRia.Infrastructure.Library.Services;
 using UIElementOrder.Infrastructure.Interface.Constants;
 
@@ -14,7 +16,7 @@ namespace UIElementOrder.Shell
     /// </summary>
     public class ShellApplication
     {
-        public WorkItem RootWorkItem { get; private set; }
+        public bribeLioWorkItem RootWorkItem { get; private set; }
         public ShellForm Form { get; private set; }
 
         [STAThread]
@@ -27,10 +29,14 @@ namespace UIElementOrder.Shell
         /// <summary>Creates and joins everything without running the message loop.</summary>
         public static ShellApplication Compose()
         {
+            // The configuration and the catalog are read by relative names from the program's folder.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             ShellApplication app = new ShellApplication();
-            app.RootWorkItem = new WorkItem();
+            bribeLioWorkItem root = app.RootWorkItem = new bribeLioWorkItem();
             app.Form = new ShellForm();
-            WorkItem root = app.RootWorkItem;
+            root.Services.AddNew<bribeLioConfigService, IiLevelConfigService>();
+            bribeLioUtility.SetLevelWorkItem(root);
+            root.Services.AddNew<bribeLioRegisterService, IiLevelRegisterService>().RegisterAllServices("Shell");
             root.Services.AddNew<CommandAdapterMapService, ICommandAdapterMapService>();
             root.UIExtensionSites.RegisterSite(UIExtensionSiteNames.MainMenu, app.Form.MainMenu);
             root.Workspaces.Add(app.Form.MainWorkspace, "MainWorkspace");
@@ -40,9 +46,8 @@ namespace UIElementOrder.Shell
                 root.Commands[request.Name].AddInvoker(request, "Click");
             }
 
-            ProfileCatalogModuleInfoStore store = new ProfileCatalogModuleInfoStore();
-            store.CatalogFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProfileCatalog.xml");
-            root.Services.AddNew<ModuleLoaderService>().Load(root, new SolutionProfileParser().Parse(store.GetModuleListXml()));
+            string catalog = new ProfileCatalogModuleInfoStore().GetModuleListXml();
+            root.Services.AddNew<ModuleLoaderService>().Load(root, new SolutionProfileParser().Parse(catalog));
             return app;
         }
     }

@@ -7,7 +7,6 @@ using MimeRia.Infrastructure.Interface;
 
 
 
-using MimeRia.Infrastructure.Interface.Presenters;
 using MimeRia.Infrastructure.bribeLioSharedServices.Helper;
 
 

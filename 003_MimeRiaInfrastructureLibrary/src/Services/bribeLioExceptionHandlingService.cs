@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinExplorerBar;
 using MimeRia.Infrastructure.Interface;
 using MimeRia.Infrastructure.Interface.Constants;
 using MimeRia.Infrastructure.Interface.Services;
-using MimeRia.Infrastructure.Library.WorkItems;
 using MimeRia.Infrastructure.Library.Helper;
 
 
@@ -58,7 +57,7 @@ namespace MimeRia.Infrastructure.Library.Services
             // The dialog only appears when the message id resolves. Its title comes from the
             // message object and its text from the exception. Severity levels not listed show
             // nothing.
-            Message messageObject = bribeLioUtility.GetMessageObject(ex.MessageId);
+            MimeRia.Infrastructure.Interface.Message messageObject = bribeLioUtility.GetMessageObject(ex.MessageId);
             if (messageObject != null)
             {
                 switch (ex.SeverityLevel)

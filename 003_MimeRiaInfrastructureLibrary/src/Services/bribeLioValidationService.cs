@@ -10,7 +10,6 @@ using Microsoft.Practices.CompositeUI.WinForms;
 
 using MimeRia.Infrastructure.Interface;
 using MimeRia.Infrastructure.Interface.Services;
-using MimeRia.Infrastructure.Interface.Exceptions;
 using MimeRia.Infrastructure.Interface.Constants;
 using MimeRia.Infrastructure.Library.Helper;
 
@@ -115,7 +114,7 @@ namespace MimeRia.Infrastructure.Library.Services
         {
             this.rules = (ValidationRules)this.configService.GetConfig<ValidationRules>();
 
-            foreach (ValidationType type in rules.ValidationTypeMapper)
+            foreach (ValidationTypeMap type in rules.ValidationTypeMapper)
             {
                 if (type.Value == validationType.ToString())
                 {
@@ -261,7 +260,7 @@ namespace MimeRia.Infrastructure.Library.Services
             this.message = bribeLioUtility.GetMessage(validationRule.MessageID);
 
            
-            Message m = bribeLioUtility.GetMessageObject(this.validationRule.MessageID);
+            MimeRia.Infrastructure.Interface.Message m = bribeLioUtility.GetMessageObject(this.validationRule.MessageID);
 
 
             // Falls back to a message box when the configured option is not a DisplayOption name.
