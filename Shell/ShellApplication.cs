@@ -1,12 +1,15 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Commands;
+using Microsoft.Practices.CompositeUI.Configuration;
 using Microsoft.Practices.CompositeUI.Services;
 using MimeRia.Infrastructure.Interface;
 using MimeRia.Infrastructure.Interface.Services;
 using MimeRia.Infrastructure.Library.Helper;
 using MimeRia.Infrastructure.Library.Services;
+using SignInStandIn;
 using UIElementOrder.Infrastructure.Interface.Constants;
 
 namespace UIElementOrder.Shell
@@ -29,14 +32,19 @@ namespace UIElementOrder.Shell
         /// <summary>Creates and joins everything without running the message loop.</summary>
         public static ShellApplication Compose()
         {
+            SignIn.SignInCurrentUser();
             // The configuration and the catalog are read by relative names from the program's folder.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             ShellApplication app = new ShellApplication();
             bribeLioWorkItem root = app.RootWorkItem = new bribeLioWorkItem();
-            app.Form = new ShellForm();
             root.Services.AddNew<bribeLioConfigService, IiLevelConfigService>();
             bribeLioUtility.SetLevelWorkItem(root);
-            root.Services.AddNew<bribeLioRegisterService, IiLevelRegisterService>().RegisterAllServices("Shell");
+            IiLevelRegisterService registerService = root.Services.AddNew<bribeLioRegisterService, IiLevelRegisterService>();
+            registerService.RegisterAllServices("Infrastructure");
+            IiLevelProgressBarService progressBarService = root.Services.Get<IiLevelProgressBarService>();
+            root.LoadingScreenId = progressBarService.LaunchLoadingScreen();
+            registerService.RegisterAllServices("Shell");
+            app.Form = new ShellForm();
             root.Services.AddNew<CommandAdapterMapService, ICommandAdapterMapService>();
             root.UIExtensionSites.RegisterSite(UIExtensionSiteNames.MainMenu, app.Form.MainMenu);
             root.Workspaces.Add(app.Form.MainWorkspace, "MainWorkspace");
@@ -46,8 +54,11 @@ namespace UIElementOrder.Shell
                 root.Commands[request.Name].AddInvoker(request, "Click");
             }
 
+            root.UpdateStatusOnLoadingScreen("Modules");
             string catalog = new ProfileCatalogModuleInfoStore().GetModuleListXml();
-            root.Services.AddNew<ModuleLoaderService>().Load(root, new SolutionProfileParser().Parse(catalog));
+            IModuleInfo[] modules = Array.FindAll(new SolutionProfileParser().Parse(catalog), m => root.AuthZService.IsModuleAuthorised(Assembly.LoadFrom(m.AssemblyFile)));
+            root.Services.AddNew<ModuleLoaderService>().Load(root, modules);
+            progressBarService.CloseLoadingScreen(root.LoadingScreenId);
             return app;
         }
     }
