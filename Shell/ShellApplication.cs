@@ -8,6 +8,7 @@ using Microsoft.Practices.CompositeUI.Services;
 using MimeRia.Infrastructure.Interface;
 using MimeRia.Infrastructure.Interface.Services;
 using MimeRia.Infrastructure.Library.Helper;
+using MimeRia.Infrastructure.Library.Module;
 using MimeRia.Infrastructure.Library.Services;
 using SignInStandIn;
 using UIElementOrder.Infrastructure.Interface.Constants;
@@ -41,10 +42,13 @@ namespace UIElementOrder.Shell
             bribeLioUtility.SetLevelWorkItem(root);
             IiLevelRegisterService registerService = root.Services.AddNew<bribeLioRegisterService, IiLevelRegisterService>();
             registerService.RegisterAllServices("Infrastructure");
+            // The main window is made before the loading screen's thread runs, so the two threads
+            // don't build forms at the same time.
+            app.Form = new ShellForm();
             IiLevelProgressBarService progressBarService = root.Services.Get<IiLevelProgressBarService>();
             root.LoadingScreenId = progressBarService.LaunchLoadingScreen();
+            LoadingScreen loadingScreen = LoadingScreen.WaitForShown(5000);
             registerService.RegisterAllServices("Shell");
-            app.Form = new ShellForm();
             root.Services.AddNew<CommandAdapterMapService, ICommandAdapterMapService>();
             root.UIExtensionSites.RegisterSite(UIExtensionSiteNames.MainMenu, app.Form.MainMenu);
             root.Workspaces.Add(app.Form.MainWorkspace, "MainWorkspace");
@@ -59,6 +63,8 @@ namespace UIElementOrder.Shell
             IModuleInfo[] modules = Array.FindAll(new SolutionProfileParser().Parse(catalog), m => root.AuthZService.IsModuleAuthorised(Assembly.LoadFrom(m.AssemblyFile)));
             root.Services.AddNew<ModuleLoaderService>().Load(root, modules);
             progressBarService.CloseLoadingScreen(root.LoadingScreenId);
+            if (loadingScreen != null)
+                loadingScreen.CloseWhenEnded();
             return app;
         }
     }

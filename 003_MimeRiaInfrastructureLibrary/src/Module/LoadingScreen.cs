@@ -1,6 +1,8 @@
 namespace MimeRia.Infrastructure.Library.Module
 {
     using System.Drawing;
+    using System.Linq;
+    using System.Threading;
     using System.Windows.Forms;
 
     /// <summary>
@@ -10,6 +12,7 @@ namespace MimeRia.Infrastructure.Library.Module
     public class LoadingScreen : Form
     {
         private Label lblStatus = new Label();
+        private Thread thread = Thread.CurrentThread;
 
         public LoadingScreen()
         {
@@ -37,6 +40,26 @@ namespace MimeRia.Infrastructure.Library.Module
             {
                 lblStatus.Text = status;
             }
+        }
+
+        /// <summary>
+        /// Waits up to the timeout for a loading screen to be on screen and returns it, or null.
+        /// </summary>
+        public static LoadingScreen WaitForShown(int millisecondsTimeout)
+        {
+            LoadingScreen screen = null;
+            SpinWait.SpinUntil(() => (screen = Application.OpenForms.OfType<LoadingScreen>().FirstOrDefault(f => f.Visible)) != null, millisecondsTimeout);
+            return screen;
+        }
+
+        /// <summary>
+        /// The screen's thread is ended with Thread.Abort, which leaves the window open: waits for
+        /// the thread to end, then closes the window.
+        /// </summary>
+        public void CloseWhenEnded()
+        {
+            thread.Join();
+            Dispose();
         }
     }
 }

@@ -33,9 +33,8 @@ namespace MimeRia.Infrastructure.Library.Services
 
         public void StartProgressBar(Guid guid)
         {
-            // A Hashtable returns null for a missing key, so an unknown GUID shows nothing and
-            // starts nothing.
-            if (progressbars[bgThreads[guid]] != null)
+            // An unknown GUID finds no worker, so it shows nothing and starts nothing.
+            if (bgThreads[guid] != null && progressbars[bgThreads[guid]] != null)
                 ((bribeLioProgressBar)progressbars[bgThreads[guid]]).Show();
 
             if (bgThreads[guid] != null)
