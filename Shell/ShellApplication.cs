@@ -7,6 +7,7 @@ using Microsoft.Practices.CompositeUI.Configuration;
 using Microsoft.Practices.CompositeUI.Services;
 using MimeRia.Infrastructure.Interface;
 using MimeRia.Infrastructure.Interface.Services;
+using MimeRia.Infrastructure.Library.CABExtensions;
 using MimeRia.Infrastructure.Library.Helper;
 using MimeRia.Infrastructure.Library.Module;
 using MimeRia.Infrastructure.Library.Services;
@@ -49,14 +50,16 @@ namespace UIElementOrder.Shell
             root.LoadingScreenId = progressBarService.LaunchLoadingScreen();
             LoadingScreen loadingScreen = LoadingScreen.WaitForShown(5000);
             registerService.RegisterAllServices("Shell");
-            root.Services.AddNew<CommandAdapterMapService, ICommandAdapterMapService>();
+            root.Services.AddNew<CommandAdapterMapService, ICommandAdapterMapService>().Register(typeof(MenuItem), typeof(MenuItemCommandAdapter));
             root.UIExtensionSites.RegisterSite(UIExtensionSiteNames.MainMenu, app.Form.MainMenu);
+            root.UIExtensionSites.RegisterSite("MainToolBar", app.Form.ToolBar);
             root.Workspaces.Add(app.Form.MainWorkspace, "MainWorkspace");
+            root.Workspaces.Add(app.Form.LeftWorkspace, "LeftWorkspace");
             root.Items.AddNew<ShellController>();
-            foreach (ToolStripItem request in app.Form.ToolBar.Items)
-            {
-                root.Commands[request.Name].AddInvoker(request, "Click");
-            }
+            IiLevelShellService shellService = root.Services.Get<IiLevelShellService>();
+            shellService.BuildAllMenus("Shell");
+            shellService.BuildToolBar("Shell");
+            shellService.BuildAllExplorerBarGroups();
 
             root.UpdateStatusOnLoadingScreen("Modules");
             string catalog = new ProfileCatalogModuleInfoStore().GetModuleListXml();

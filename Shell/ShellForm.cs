@@ -1,10 +1,11 @@
 using System.Windows.Forms;
+using Infragistics.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI.WinForms;
 
 namespace UIElementOrder.Shell
 {
     /// <summary>
-    /// The main window: the main menu, the tool bar with the shell's requests and the main workspace.
+    /// The main window: the main menu, the tool bar, the explorer bar on the left and the main workspace.
     /// </summary>
     public class ShellForm : Form
     {
@@ -14,13 +15,11 @@ namespace UIElementOrder.Shell
             Width = 800;
             Height = 600;
             MainWorkspace = new DeckWorkspace { Dock = DockStyle.Fill };
+            LeftWorkspace = new UltraExplorerBarWorkspace { Dock = DockStyle.Left, Width = 200 };
             ToolBar = new ToolStrip();
             MainMenu = new MenuStrip();
-            foreach (string request in new[] { "Add A", "Remove A", "Add B", "Remove B" })
-            {
-                ToolBar.Items.Add(new ToolStripButton(request) { Name = request.Replace(" ", "") });
-            }
             Controls.Add(MainWorkspace);
+            Controls.Add(LeftWorkspace);
             Controls.Add(ToolBar);
             Controls.Add(MainMenu);
             MainMenuStrip = MainMenu;
@@ -28,6 +27,7 @@ namespace UIElementOrder.Shell
 
         public MenuStrip MainMenu { get; private set; }
         public ToolStrip ToolBar { get; private set; }
+        public UltraExplorerBarWorkspace LeftWorkspace { get; private set; }
         public DeckWorkspace MainWorkspace { get; private set; }
     }
 }

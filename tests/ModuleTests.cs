@@ -12,7 +12,7 @@ namespace UIElementOrder.Tests
     {
         private static string[] TopMenus(ShellApplication app)
         {
-            return app.Form.MainMenu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+            return app.Form.MainMenu.Items.Cast<ToolStripItem>().Select(i => i.Text).Where(t => t != "Status").ToArray();
         }
 
         private static void Request(ShellApplication app, string name)
@@ -27,13 +27,13 @@ namespace UIElementOrder.Tests
             Request(app, "RemoveA");
             Assert.Empty(TopMenus(app));
             Request(app, "AddA");
-            ToolStripMenuItem a = (ToolStripMenuItem)app.Form.MainMenu.Items[0];
+            ToolStripMenuItem a = (ToolStripMenuItem)app.Form.MainMenu.Items[1];
             Assert.Equal("A", a.Text);
             Assert.Equal(new[] { "A1", "A2" }, a.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             Request(app, "AddA");
             Request(app, "RemoveA");
             Assert.Equal(new[] { "A" }, TopMenus(app));
-            Assert.Same(a, app.Form.MainMenu.Items[0]);
+            Assert.Same(a, app.Form.MainMenu.Items[1]);
         }
 
         [Fact]
@@ -42,7 +42,7 @@ namespace UIElementOrder.Tests
             ShellApplication app = ShellApplication.Compose();
             Request(app, "AddB");
             Request(app, "AddA");
-            ToolStripMenuItem b = (ToolStripMenuItem)app.Form.MainMenu.Items[0];
+            ToolStripMenuItem b = (ToolStripMenuItem)app.Form.MainMenu.Items[1];
             Assert.Equal(new[] { "B", "A" }, TopMenus(app));
             Assert.Equal(new[] { "B1", "B2" }, b.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             Request(app, "RemoveB");

@@ -94,6 +94,7 @@ namespace MimeRia.Infrastructure.Library.Services
 
         public void ApplyPolicyToControl(object cntrlObj, string attributeName)
         {
+            LoadPolicyTable();
             DataRow[] rows = policyTable.Select(string.Format(ATTRIBUTE_FILTER, EscapeFilterValue(attributeName)));
             foreach (DataRow row in rows)
             {
