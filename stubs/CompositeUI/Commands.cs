@@ -150,7 +150,7 @@ namespace Microsoft.Practices.CompositeUI.Commands
             EventInfo eventInfo = invoker.GetType().GetEvent(eventName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
             if (eventInfo == null)
                 throw new ArgumentException("The invoker has no event named " + eventName);
-            eventInfo.AddEventHandler(invoker, Delegate.CreateDelegate(eventInfo.EventHandlerType, this, GetType().GetMethod("OnInvokerEvent", BindingFlags.Instance | BindingFlags.NonPublic)));
+            eventInfo.AddEventHandler(invoker, Delegate.CreateDelegate(eventInfo.EventHandlerType, this, typeof(EventCommandAdapter<TInvoker>).GetMethod("OnInvokerEvent", BindingFlags.Instance | BindingFlags.NonPublic)));
             TInvoker key = (TInvoker)invoker;
             if (!invokers.ContainsKey(key))
                 invokers.Add(key, new List<string>());
