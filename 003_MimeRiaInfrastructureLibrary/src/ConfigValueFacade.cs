@@ -137,6 +137,7 @@ namespace MimeRia.Infrastructure.Library {
 				{
 					if (File.Exists(OptifabSettingConfig()) == false)
 					{
+						this.defaultXml = new StringBuilder();
 						PopulateDefaults();
 					}
 					else if (File.Exists(OptifabSettingConfig()) == true)
@@ -337,8 +338,9 @@ namespace MimeRia.Infrastructure.Library {
 			IEnumerator ie = Configs.ISFT.Enumerator();
 			while (ie.MoveNext()) {
 				SFTPrototype sftprototype = (SFTPrototype)ie.Current;
-				// The return value is ignored and always false.
-				GetConfigValue(sftprototype.Description);
+				// Each definition's tree node takes its default from AppConfig; the result is always
+				// false.
+				GetConfigValueNoCheck(sftprototype.Description);
 			} // END while enumerator
 			return false;
 		}
@@ -360,9 +362,9 @@ namespace MimeRia.Infrastructure.Library {
 				IEnumerator ie = Configs.ISFT.Enumerator();
 				while (ie.MoveNext()) {
 					SFTPrototype sftprototype = (SFTPrototype)ie.Current;
-					// GetConfigValue fills only Value, so Children, ValueType and Description come
-					// from ConfigValue's own initial state.
-					ConfigValue cv = GetConfigValue(sftprototype.Description);
+					// The tree node at the definition's path; a path not in the tree gives an empty
+					// ConfigValue.
+					ConfigValue cv = GetConfigValueNoCheck(sftprototype.Description) ?? new ConfigValue();
 
 					// Entries with children or ExternalChildren are groups and are skipped.
 					if (cv.Children != null) {

@@ -15,7 +15,6 @@ using MimeRia.Infrastructure.Library.UI;
 
 using MimeRia.Infrastructure.bribeLioSharedServices.Common;
 using MimeRia.Infrastructure.bribeLioSharedServices.SFT;
-using MimeRia.Infrastructure.bribeLioSharedServices.SOPLib;
 
 using MimeRia.Infrastructure.bribeLioSharedServices.UOM;
 
