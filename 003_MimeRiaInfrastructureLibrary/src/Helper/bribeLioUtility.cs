@@ -578,19 +578,10 @@ namespace MimeRia.Infrastructure.Library.Helper
                                                   FileMode.Create,
                                                   userStore))
             {
-                // objectText must be a MemoryStream; anything else makes ms null and the ToArray
-                // call throws.
+                // objectText must be a MemoryStream; anything else makes ms null and the WriteTo
+                // call throws. The serialized bytes are stored as they are.
                 MemoryStream ms = objectText as MemoryStream;
-                UTF8Encoding up = new UTF8Encoding();
-                using (StreamWriter writer = new StreamWriter(stream))
-                {
-                    // The bytes are written back as UTF-8 text plus a line break, so the stored
-                    // bytes need not match the serialized bytes that ReadFromIsolatedStorage hands
-                    // to Deserialize.
-                    writer.WriteLine(up.GetString(ms.ToArray()));
-                    writer.Close();
-                    stream.Close();
-                }
+                ms.WriteTo(stream);
             }
         }
         #endregion UserSetting Persistence OJT related Code

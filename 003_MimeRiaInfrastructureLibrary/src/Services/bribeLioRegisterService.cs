@@ -79,9 +79,10 @@ namespace MimeRia.Infrastructure.Library.Services
             if (service != null)
             {
                 // Service and interface types load from assemblies under the startup folder. The
-                // paths come from the configuration entry.
-                sType = System.Reflection.Assembly.LoadFile(System.Windows.Forms.Application.StartupPath + "\\" +  service.ClassPhysicalPath).GetType(serviceType);
-                iType = System.Reflection.Assembly.LoadFile(System.Windows.Forms.Application.StartupPath + "\\" + service.InterfacePhysicalPath).GetType(interfaceType);
+                // paths come from the configuration entry; LoadFrom gives the assembly already
+                // loaded from that path, so the types are the ones the callers use.
+                sType = System.Reflection.Assembly.LoadFrom(System.Windows.Forms.Application.StartupPath + "\\" +  service.ClassPhysicalPath).GetType(serviceType);
+                iType = System.Reflection.Assembly.LoadFrom(System.Windows.Forms.Application.StartupPath + "\\" + service.InterfacePhysicalPath).GetType(interfaceType);
             }
             else if (serviceType != null && interfaceType != null)
             {

@@ -1,0 +1,279 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.IO.IsolatedStorage;
+using System.Linq;
+using System.Security.Policy;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinEditors;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.WinForms;
+using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
+using MimeRia.Infrastructure.bribeLioSharedServices.Helper;
+using MimeRia.Infrastructure.Interface;
+using MimeRia.Infrastructure.Interface.Constants;
+using MimeRia.Infrastructure.Interface.Services;
+using MimeRia.Infrastructure.Library;
+using MimeRia.Infrastructure.Library.Helper;
+using MimeRia.Infrastructure.Library.Services;
+using MimeRia.Infrastructure.Library.UI;
+using UIElementOrder.Shell;
+using Xunit;
+
+namespace UIElementOrder.Tests
+{
+    public class ServiceTests
+    {
+        private enum Shade
+        {
+            Light,
+            [Description("Dark grey")] Dark
+        }
+
+        private class GroupEditor : UserControl
+        {
+            [EntityMapper("Title")] internal UltraTextEditor txtTitle = new UltraTextEditor { Name = "txtTitle" };
+        }
+
+        private static T Service<T>()
+        {
+            return ShellApplication.Compose().RootWorkItem.Services.Get<T>();
+        }
+
+        /// <summary>Runs the action, keeping each message dialog it opens and clicking the next given button (then OK).</summary>
+        private static List<bribeLioMessageBoxBase> Answer(Action action, params string[] buttons)
+        {
+            var shown = new List<bribeLioMessageBoxBase>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    var box = Application.OpenForms.OfType<bribeLioMessageBoxBase>().FirstOrDefault(f => f.Visible && !shown.Contains(f));
+                    if (box == null)
+                        return;
+                    string text = shown.Count < buttons.Length ? buttons[shown.Count] : "OK";
+                    shown.Add(box);
+                    box.DialogResult = DialogResult.Abort;
+                    foreach (Button button in box.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Where(b => b.Text == text))
+                        button.PerformClick();
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
+        /// <summary>The dialog's kind, icon, title and text.</summary>
+        private static string Describe(bribeLioMessageBoxBase box)
+        {
+            Color pixel = ((Bitmap)box.MessageIcon).GetPixel(0, 0);
+            string icon = new[] { "ERROR", "INFORMATION", "exclam" }.First(n => ((Bitmap)bribeLioUtility.GetImageFromResx(n)).GetPixel(0, 0) == pixel);
+            return box.GetType().Name.Substring(8) + " " + icon + " " + box.Text + ": " + box.MessageText;
+        }
+
+        [Fact]
+        public void MessageDialogsByMessageId()
+        {
+            var boxes = Service<IiLevelMessageBoxService>();
+            DialogResult[] results = null;
+            var shown = Answer(() => results = new[]
+            {
+                boxes.ShowDialogForMessageId("ServiceFailure"),
+                boxes.ShowDialogForMessageId("ServiceNotice", "disk"),
+                boxes.ShowDialogForMessageId("ServiceNotice", "disk", " (1-5)", DisplayOption.QuestionWithYesNo, "Mine"),
+                boxes.ShowDialogForMessageId("ServiceFailure", "disk", DisplayOption.ErrorWithRetryCancel, null),
+                boxes.ShowDialogForMessageId("ServiceNotice", DisplayOption.OkCancel, "Mine"),
+                boxes.ShowDialogForMessageId("ServiceNotice", DisplayOption.InformationWithoutOK),
+                boxes.ShowDialogForMessageId("ServiceNotice", "disk", DisplayOption.QuestionWithOkCancel),
+                boxes.ShowDialog("Text"),
+                boxes.ShowDialog("ServiceNotice", true, DisplayOption.QuestionWithoutYesNo),
+                boxes.ShowDialog("Text", DisplayOption.ErrorWithoutRetryCancel, "Mine"),
+                boxes.ShowDialog("Text", DisplayOption.OK)
+            }, "OK", "OK", "&No", "&Retry", "Cancel", "Cancel", "OK", "OK", "&Yes");
+
+            Assert.Equal(new[]
+            {
+                "MessageBox ERROR Error: A service failed: [] OK",
+                "MessageBox INFORMATION Notice: The service reports: disk OK",
+                "MessageBox exclam Mine: The service reports: disk (1-5) No",
+                "AlertBox INFORMATION Error: A service failed: disk Retry",
+                "YesNoCancelBox INFORMATION Mine: The service reports: [] Cancel",
+                "AlertBox exclam Information: The service reports: [] Cancel",
+                "RadioButtonMessageBox INFORMATION Notice: The service reports: disk Yes",
+                "MessageBox INFORMATION Information: Text OK",
+                "MessageBox INFORMATION Information: The service reports: [] Yes",
+                "MessageBox ERROR Mine: Text OK",
+                "MessageBox INFORMATION Information: Text OK"
+            }, shown.Select(Describe).Zip(results, (d, r) => d + " " + r));
+        }
+
+        [Fact]
+        public void ValidationByRuleIdAndType()
+        {
+            var validator = Service<IiLevelValidationService>();
+            Func<string, string, ValidationType, bool[]> check = (good, bad, type) => new[] { validator.Validate(good, type, "X"), validator.Validate(bad, type, "X") };
+            DialogResult result = DialogResult.None;
+            bool[][] passed = null;
+            var shown = Answer(() => passed = new[]
+            {
+                new[] { validator.Validate("42", "IntRule", "X"), validator.Validate("4x", "IntRule", "X", out result) },
+                check("1.5", "yes", ValidationType.Bool), check("Ann", " ", ValidationType.String), check("-2", "0.00", ValidationType.NotZero),
+                check("AB-123", "ab-123", ValidationType.RegEx), check("1.25", "1.", ValidationType.ConfigRegEx), check("2147483647", "3000000000", ValidationType.Int),
+                new[] { validator.Validate("Y", "YesNoRule", "X"), validator.Validate("1.5", "YesNoRule", "X") },
+                new[] { validator.Validate(new UltraTextEditor { Text = "7" }, ValidationType.Int, "X"), validator.Validate(new object(), ValidationType.Int, "X") }
+            });
+
+            Assert.All(passed, p => Assert.Equal(new[] { true, false }, p));
+            Assert.Equal(new[] { "X must be a whole number.", "X must be a number.", "X must not be blank.", "X must not be zero.",
+                "X is not in the expected format.", "X is not in the expected format.", "Action failed. X quantity cannot exceed the limit 2147483647",
+                "X is not in the expected format." }, shown.Select(b => b.MessageText));
+            Assert.All(shown, b => Assert.Equal("Validation", b.Text));
+            Assert.Equal(DialogResult.OK, result);
+        }
+
+        [Fact]
+        public void ExceptionsShowTheirDialogAndReachTheDefaultPolicy()
+        {
+            var handler = Service<IExceptionHandlingService>();
+            Exception plain = new InvalidOperationException("plain");
+            var critical = new bribeLioException("ServiceFailure", "disk");
+            var notice = new bribeLioException("ServiceNotice", "cache");
+            var fatal = new bribeLioException("ServiceFatal", "memory");
+            var window = new Form();
+            window.Show();
+            int before = ExceptionPolicy.Handled.Count;
+            var shown = Answer(delegate
+            {
+                handler.HandleException(plain);
+                ((bribeLioExceptionHandlingService)handler).HandleException(critical);
+                handler.HandleException((Exception)notice);
+                handler.HandleException(fatal);
+            });
+            // Application.Exit leaves a quit message that would end the next modal loop: take it off the queue.
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "Error: A service failed: disk", "Notice: The service reports: cache", "Fatal Error: The program must close: memory" },
+                shown.Select(b => b.Text + ": " + b.MessageText));
+            Assert.True(window.IsDisposed);
+            Assert.Equal(new[] { plain, critical, notice, fatal }.Select(e => new KeyValuePair<string, Exception>("Default Policy", e)), ExceptionPolicy.Handled.Skip(before));
+        }
+
+        [Fact]
+        public void ServicesAreRegisteredFromConfiguration()
+        {
+            bribeLioWorkItem root = ShellApplication.Compose().RootWorkItem;
+            var first = root.Services.Get<IiLevelMessageBoxService>();
+            Assert.IsType<bribeLioMessageBoxService>(first);
+            var register = root.Services.Get<IiLevelRegisterService>();
+            Assert.True(register.RegisterAllServices("Shell"));
+            Assert.NotSame(first, root.Services.Get<IiLevelMessageBoxService>());
+
+            WorkItem child = root.WorkItems.AddNew<WorkItem>("Child");
+            register.RegisterService(typeof(EventBrokerService).AssemblyQualifiedName, typeof(IEventBrokerService).AssemblyQualifiedName, "Child");
+            Assert.NotSame(root.Services.Get<IEventBrokerService>(), child.Services.Get<IEventBrokerService>());
+            Assert.Equal("ServiceException", Assert.Throws<ApplicationException>(() => register.RegisterService("No.Such", "No.Such")).Message);
+        }
+
+        [Fact]
+        public void UtilityHelpersWorkOnRealInput()
+        {
+            ShellApplication.Compose();
+            Assert.NotNull(bribeLioUtility.GetAppSettings());
+
+            var ann = new Group { Name = "A", Title = "Ann" };
+            var bob = new Group { Name = "B" };
+            Assert.Same(bob, bribeLioUtility.FindObject<Group>("Name", "B", new[] { ann, bob }));
+            Assert.True(bribeLioUtility.IsEqual(bob, new Group { Name = "B", Title = "Bob" }));
+            Assert.False(bribeLioUtility.IsEqual(ann, new Group { Name = "A" }));
+
+            Assert.Equal(new[] { "Dark grey" }, bribeLioUtility.GetEnumDescAsCollection(typeof(Shade)).Cast<string>());
+            Assert.Equal("Dark grey", bribeLioUtility.GetEnumDescription(Shade.Dark));
+            Assert.Equal(Shade.Dark, bribeLioUtility.GetEnumValue("Dark grey", typeof(Shade)));
+            Assert.Equal(Shade.Dark, bribeLioUtility.ParseEnum<Shade>("Dark"));
+
+            var editor = new GroupEditor();
+            editor.Controls.Add(editor.txtTitle);
+            bribeLioUtility.PopulateControlFromObject(ann, editor);
+            Assert.Equal("Ann", editor.txtTitle.Text);
+            editor.txtTitle.Text = "Cy";
+            bribeLioUtility.PopulateObjectFromControl(bob, editor.txtTitle);
+            Assert.Equal("Cy", bob.Title);
+
+            try
+            {
+                bribeLioUtility.SaveUserSettings(new UserSettings());
+                Assert.Equal(bribeLioSerializeHelper.Serialize(SerializeMode.Binary, new UserSettings()).ToArray(), bribeLioUtility.ReadFromIsolatedStorage());
+                Assert.IsType<UserSettings>(bribeLioUtility.GetUserSettings());
+            }
+            finally
+            {
+                IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null,
+                    typeof(bribeLioUtility).Assembly.Evidence, typeof(Url)).DeleteFile("UserSettings.set");
+            }
+
+            var png = new MemoryStream();
+            new Bitmap(40, 30).Save(png, ImageFormat.Png);
+            string text = Convert.ToBase64String(png.ToArray(), Base64FormattingOptions.InsertLineBreaks);
+            Assert.Equal(new Size(40, 30), bribeLioUtility.GetBitmap(text).Size);
+
+            DataTable table = bribeLioUtility.CreateDataTable("PlotLabel", "HashCode", "Operation", "Station", "Qty", "LengthForSort");
+            table.Rows.Add("P1", "h1", "Cut", "S1", "2", "30");
+            table.Rows.Add("P2", "h2", "Cut", "S1", "3", "30");
+            table.Rows.Add("P1", "h3", "Mark", "S2", "1", "10");
+            var labels = new ArrayList { "P1", "P2" };
+            Assert.Equal(new[] { "h3", "h1", "h2" }, bribeLioUtility.DistinctRows(table, labels).Rows.Cast<DataRow>().Select(r => r["HashCode"]));
+            DataTable union = bribeLioUtility.UnionRows(table, labels, "PlotLabel", "HashCode", "Qty");
+            Assert.Equal(new[] { "h1#h2#" }, union.Rows.Cast<DataRow>().Select(r => r["HashCode"]));
+        }
+
+        [Fact]
+        public void EventBrokerFiresToSubscribersOfTheName()
+        {
+            var broker = Service<IEventBrokerService>();
+            var fired = new List<string>();
+            Action<string, object> handler = (name, value) => fired.Add(name + value);
+            broker.Subscribe("Saved", handler);
+            broker.Subscribe("Closed", handler);
+            broker.Fire("Saved", 5);
+            broker.Fire("Closed", 6);
+            Assert.Equal(new[] { "Saved5" }, fired);
+        }
+
+        [Fact]
+        public void WorkspaceLocatorFindsTheNearestWorkspace()
+        {
+            ShellApplication app = ShellApplication.Compose();
+            var locator = app.RootWorkItem.Services.Get<IWorkspaceLocatorService>();
+            WorkItem child = app.RootWorkItem.WorkItems.AddNew<WorkItem>();
+            var near = new DeckWorkspace();
+            child.Workspaces.Add(near, "Near");
+            UserControl inRoot = new UserControl(), inBoth = new UserControl();
+            app.Form.MainWorkspace.Show(inRoot);
+            app.Form.MainWorkspace.Show(inBoth);
+            near.Show(inBoth);
+            Assert.Same(app.Form.MainWorkspace, locator.FindContainingWorkspace(child, inRoot));
+            Assert.Same(near, locator.FindContainingWorkspace(child, inBoth));
+            Assert.Null(locator.FindContainingWorkspace(child, new object()));
+        }
+
+        [Fact]
+        public void MessageDialogRules()
+        {
+            var boxes = Service<IiLevelMessageBoxService>();
+            string hundred = new string('a', 100);
+            var shown = Answer(delegate
+            {
+                boxes.ShowDialog(hundred);
+                boxes.ShowDialog(string.Join(" ", Enumerable.Repeat("abcd", 40)));
+                boxes.ShowDialogForMessageId("Nope");
+            });
+
+            Assert.Equal(new[] { hundred, string.Concat(Enumerable.Repeat("abcd ", 31)) + "\n" + string.Concat(Enumerable.Repeat("abcd ", 9)),
+                "Message is not defined in the xml store for MessageID :Nope" }, shown.Select(b => b.MessageText));
+        }
+    }
+}
