@@ -80,8 +80,8 @@ namespace MimeRia.Infrastructure.Library.Services
             {
                 // Service and interface types load from assemblies under the startup folder. The
                 // paths come from the configuration entry.
-                sType = System.Reflection.Assembly.LoadFile(System.Windows.Forms.Application.StartupPath + "\\" +  service.ClassPhysicalPath).GetType(serviceType);
-                iType = System.Reflection.Assembly.LoadFile(System.Windows.Forms.Application.StartupPath + "\\" + service.InterfacePhysicalPath).GetType(interfaceType);
+                sType = System.Reflection.Assembly.LoadFile(System.Windows.Forms.Application.StartupPath + "/" +  service.ClassPhysicalPath).GetType(serviceType);
+                iType = System.Reflection.Assembly.LoadFile(System.Windows.Forms.Application.StartupPath + "/" + service.InterfacePhysicalPath).GetType(interfaceType);
             }
             else if (serviceType != null && interfaceType != null)
             {

@@ -7,7 +7,6 @@ using MimeRia.Infrastructure.Interface;
 using MimeRia.Infrastructure.Interface.BusinessEntities;
 using MimeRia.Infrastructure.Interface.BusinessEntities.Constants;
 using MimeRia.Infrastructure.bribeLioSharedServices.Helper;
-using MimeRia.Modules.SharedServices.Services.Interface.Constants;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using Microsoft.Practices.CompositeUI.EventBroker;
@@ -69,7 +68,7 @@ namespace MimeRia.Infrastructure.Library.UI.SharedSmartParts
             //Expand all rows in grid
             GrdSiteCollectionSchedule.DisplayLayout.Rows.ExpandAll(true);
             //To Disable right-click context menu
-            GrdSiteCollectionSchedule.ContextMenu = new ContextMenu();
+            GrdSiteCollectionSchedule.ContextMenu = new System.Windows.Forms.ContextMenu();
         }
         #endregion
         #region Properties
