@@ -278,7 +278,7 @@ namespace UIElementOrder.Tests
         }
 
         [Fact]
-        public void ImageColumnSortsByStateAndJobNodeArgsCarryTheNode()
+        public void ComparersSortByStateAndLengthAndJobNodeArgsCarryTheNode()
         {
             Show();
             UltraGridBand band = view.SiteScheduleGrid.DisplayLayout.Bands["JobCollection"];
@@ -290,6 +290,15 @@ namespace UIElementOrder.Tests
             }).ToList();
             cells.Sort(new ImageColumnComparer().Compare);
             Assert.Equal(new[] { "Closed", "Open", "Retired" }, cells.Select(c => c.Row.Cells["State"].Text));
+            UltraGridBand products = view.SiteScheduleGrid.DisplayLayout.Bands["ProductCollection"];
+            List<UltraGridCell> lengths = new[] { "2-00-00", "0-11-08", "1-00-01" }.Select(length =>
+            {
+                var row = new UltraGridRow(products, null);
+                row.Cells["LengthDescription"].Value = length;
+                return row.Cells["LengthDescription"];
+            }).ToList();
+            lengths.Sort(new LengthColumnComparer().Compare);
+            Assert.Equal(new[] { "0-11-08", "1-00-01", "2-00-00" }, lengths.Select(c => c.Text));
             var node = new PSJData();
             Assert.Same(node, new JobNodeDataArgs(node).PsjData);
         }
