@@ -166,12 +166,18 @@ namespace Microsoft.Practices.CompositeUI
 
         public void Add(T item, string id)
         {
+            Add(item, id, true);
+        }
+
+        /// <summary>Keeps the item; notify builds it into the work item (AddNew has built it already, unless it is a work item).</summary>
+        private void Add(T item, string id, bool notify)
+        {
             if (id == null)
                 id = item is WorkItem ? ((WorkItem)(object)item).ID : Guid.NewGuid().ToString();
             if (Get(id) != null)
                 throw new ArgumentException("An object with the id " + id + " is already in the collection.");
             entries.Add(new KeyValuePair<string, T>(id, item));
-            if (onAdded != null)
+            if (notify && onAdded != null)
                 onAdded(item);
         }
 
@@ -182,12 +188,9 @@ namespace Microsoft.Practices.CompositeUI
 
         public TTypeToBuild AddNew<TTypeToBuild>(string id) where TTypeToBuild : T
         {
-            TTypeToBuild item = typeof(WorkItem).IsAssignableFrom(typeof(TTypeToBuild))
-                ? Activator.CreateInstance<TTypeToBuild>()
-                : (TTypeToBuild)owner.BuildNew(typeof(TTypeToBuild));
-            entries.Add(new KeyValuePair<string, T>(id ?? (item is WorkItem ? ((WorkItem)(object)item).ID : Guid.NewGuid().ToString()), item));
-            if (item is WorkItem && onAdded != null)
-                onAdded(item);
+            bool isWorkItem = typeof(WorkItem).IsAssignableFrom(typeof(TTypeToBuild));
+            TTypeToBuild item = isWorkItem ? Activator.CreateInstance<TTypeToBuild>() : (TTypeToBuild)owner.BuildNew(typeof(TTypeToBuild));
+            Add(item, id, isWorkItem);
             return item;
         }
 

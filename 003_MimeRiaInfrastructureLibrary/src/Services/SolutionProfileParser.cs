@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 using Microsoft.Practices.CompositeUI.Configuration;
 
@@ -26,12 +27,7 @@ namespace MimeRia.Infrastructure.Library.Services
             List<string> done = new List<string>();
             while (pending.Count > 0)
             {
-                DependentModuleInfo next = null;
-                foreach (DependentModuleInfo info in pending.Values)
-                {
-                    if (next == null && ((List<string>)info.Dependencies).TrueForAll(done.Contains))
-                        next = info;
-                }
+                DependentModuleInfo next = pending.Values.FirstOrDefault(info => info.Dependencies.All(done.Contains));
                 if (next == null)
                 {
                     throw new InvalidOperationException("The modules " + string.Join(", ", new List<string>(pending.Keys).ToArray()) + " depend on modules that are missing or depend on each other.");
