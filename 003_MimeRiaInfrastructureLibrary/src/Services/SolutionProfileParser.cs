@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Xml.Serialization;
 using Microsoft.Practices.CompositeUI.Configuration;
 
@@ -12,7 +11,13 @@ namespace MimeRia.Infrastructure.Library.Services
     /// </summary>
     public class SolutionProfileParser : ISolutionProfileParser
     {
+        #region class members.
+
         public const string SchemaUri = "urn:MimeRia:SolutionProfile";
+
+        #endregion
+
+        #region ISolutionProfileParser Members
 
         public IModuleInfo[] Parse(string xml)
         {
@@ -20,14 +25,19 @@ namespace MimeRia.Infrastructure.Library.Services
             Dictionary<string, DependentModuleInfo> pending = new Dictionary<string, DependentModuleInfo>();
             foreach (ModuleElement module in profile.Modules)
             {
-                pending.Add(module.Name, new DependentModuleInfo(module.Name, module.AssemblyFile, module.Dependencies.ConvertAll(d => d.Name)));
+                List<string> dependencies = new List<string>();
+                foreach (DependencyElement dependency in module.Dependencies)
+                {
+                    dependencies.Add(dependency.Name);
+                }
+                pending.Add(module.Name, new DependentModuleInfo(module.Name, module.AssemblyFile, dependencies));
             }
 
             List<IModuleInfo> ordered = new List<IModuleInfo>();
             List<string> done = new List<string>();
             while (pending.Count > 0)
             {
-                DependentModuleInfo next = pending.Values.FirstOrDefault(info => info.Dependencies.All(done.Contains));
+                DependentModuleInfo next = FindLoadable(pending, done);
                 if (next == null)
                 {
                     throw new InvalidOperationException("The modules " + string.Join(", ", new List<string>(pending.Keys).ToArray()) + " depend on modules that are missing or depend on each other.");
@@ -38,20 +48,74 @@ namespace MimeRia.Infrastructure.Library.Services
             }
             return ordered.ToArray();
         }
+
+        #endregion
+
+        #region Private Methods
+
+        /// <summary>
+        /// The first pending module whose dependencies are all done; null when there is none.
+        /// </summary>
+        private static DependentModuleInfo FindLoadable(Dictionary<string, DependentModuleInfo> pending, List<string> done)
+        {
+            foreach (DependentModuleInfo info in pending.Values)
+            {
+                bool loadable = true;
+                foreach (string dependency in info.Dependencies)
+                {
+                    if (!done.Contains(dependency))
+                        loadable = false;
+                }
+                if (loadable)
+                    return info;
+            }
+            return null;
+        }
+
+        #endregion
     }
 
     public class DependentModuleInfo : IDependentModuleInfo
     {
+        #region class members.
+
+        private string name;
+
+        private string assemblyFile;
+
+        private IList<string> dependencies;
+
+        #endregion
+
+        #region Constructor
+
         public DependentModuleInfo(string name, string assemblyFile, IList<string> dependencies)
         {
-            Name = name;
-            AssemblyFile = assemblyFile;
-            Dependencies = dependencies;
+            this.name = name;
+            this.assemblyFile = assemblyFile;
+            this.dependencies = dependencies;
         }
 
-        public string Name { get; private set; }
-        public string AssemblyFile { get; private set; }
-        public IList<string> Dependencies { get; private set; }
+        #endregion
+
+        #region IDependentModuleInfo Members
+
+        public string Name
+        {
+            get { return name; }
+        }
+
+        public string AssemblyFile
+        {
+            get { return assemblyFile; }
+        }
+
+        public IList<string> Dependencies
+        {
+            get { return dependencies; }
+        }
+
+        #endregion
     }
 
     [XmlRoot("SolutionProfile", Namespace = SolutionProfileParser.SchemaUri)]

@@ -14,9 +14,17 @@ namespace MimeRia.Infrastructure.Library.Services
     /// </summary>
     public class WorkflowService : IWorkflowService
     {
+        #region class members.
+
         private const string ShippingProcess = "Shipping";
+
         private static readonly string storeFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WorkflowStore.xml");
+
         private static readonly XmlSerializer serializer = new XmlSerializer(typeof(JobCollection));
+
+        #endregion
+
+        #region IWorkflowService Members
 
         public bool IsWorkingDay(DateTime date)
         {
@@ -51,7 +59,15 @@ namespace MimeRia.Infrastructure.Library.Services
 
         public void ValidateJobProcessDates(JobProcessCollection jobProcesses)
         {
-            JobProcess shipping = jobProcesses.Find(p => p.Process.ProcessName == ShippingProcess);
+            JobProcess shipping = null;
+            foreach (JobProcess jobProcess in jobProcesses)
+            {
+                if (jobProcess.Process.ProcessName == ShippingProcess)
+                {
+                    shipping = jobProcess;
+                    break;
+                }
+            }
             foreach (JobProcess jobProcess in jobProcesses)
             {
                 if (shipping != null && jobProcess.EndDate > shipping.EndDate)
@@ -77,14 +93,24 @@ namespace MimeRia.Infrastructure.Library.Services
                         JobProcessCollection updated = job.JobProcessCollection == null ? new JobProcessCollection() : job.JobProcessCollection.FindBy("EntityAction", EntityAction.Update);
                         if (updated.Count == 0)
                             continue;
-                        stored.RemoveAll(j => j.UID == job.UID);
-                        stored.Add(new Job { UID = job.UID, JobProcessCollection = job.JobProcessCollection });
+                        for (int i = stored.Count - 1; i >= 0; i--)
+                        {
+                            if (stored[i].UID == job.UID)
+                                stored.RemoveAt(i);
+                        }
+                        Job storedJob = new Job();
+                        storedJob.UID = job.UID;
+                        storedJob.JobProcessCollection = job.JobProcessCollection;
+                        stored.Add(storedJob);
                         saved.AddRange(updated);
                     }
                 }
                 using (StreamWriter writer = new StreamWriter(storeFile))
                     serializer.Serialize(writer, stored);
-                saved.ForEach(p => p.EntityAction = EntityAction.Unchanged);
+                foreach (JobProcess jobProcess in saved)
+                {
+                    jobProcess.EntityAction = EntityAction.Unchanged;
+                }
                 result.Result = true;
             }
             catch (Exception ex)
@@ -95,17 +121,29 @@ namespace MimeRia.Infrastructure.Library.Services
             return result;
         }
 
-        /// <summary>The job's stored processes; none when the job has never been saved.</summary>
+        /// <summary>
+        /// The job's stored processes; none when the job has never been saved.
+        /// </summary>
         public JobProcessCollection GetJobProcesses(Job job)
         {
-            Job storedJob = Load().Find(j => j.UID == job.UID);
-            return storedJob == null ? new JobProcessCollection() : storedJob.JobProcessCollection;
+            foreach (Job storedJob in Load())
+            {
+                if (storedJob.UID == job.UID)
+                    return storedJob.JobProcessCollection;
+            }
+            return new JobProcessCollection();
         }
+
+        #endregion
+
+        #region Private Methods
 
         private static JobCollection Load()
         {
             using (StreamReader reader = new StreamReader(storeFile))
                 return (JobCollection)serializer.Deserialize(reader);
         }
+
+        #endregion
     }
 }

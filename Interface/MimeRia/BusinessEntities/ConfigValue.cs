@@ -29,8 +29,14 @@ namespace MimeRia.Infrastructure.Interface.BusinessEntities
 
         public bool ExternalChildren { get; set; }
 
+        private ArrayList children = new ArrayList();
+
         [XmlArrayItem(typeof(ConfigValue))]
-        public ArrayList Children { get; set; } = new ArrayList();
+        public ArrayList Children
+        {
+            get { return children; }
+            set { children = value; }
+        }
     }
 
     /// <summary>A setting as the settings service shows it: name, value and default value.</summary>

@@ -91,12 +91,17 @@ namespace MimeRia.Infrastructure.Interface.Services
     /// <summary>The status a progress bar reports.</summary>
     public class StatusChangedEventArgs : EventArgs
     {
+        private readonly ProgressBarStatus status;
+
         public StatusChangedEventArgs(ProgressBarStatus status)
         {
-            Status = status;
+            this.status = status;
         }
 
-        public ProgressBarStatus Status { get; }
+        public ProgressBarStatus Status
+        {
+            get { return status; }
+        }
     }
 
     /// <summary>Shows and logs exceptions.</summary>
