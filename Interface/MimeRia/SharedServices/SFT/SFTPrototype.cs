@@ -26,7 +26,7 @@ namespace MimeRia.Infrastructure.bribeLioSharedServices.SFT
     /// <summary>The setting definitions, in order.</summary>
     public class SFTPrototypes : List<SFTPrototype>
     {
-        public IEnumerator Enumerator()
+        public new IEnumerator Enumerator()
         {
             return GetEnumerator();
         }
