@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.WinForms;
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using MimeRia.Infrastructure.bribeLioSharedServices.Helper;
 using MimeRia.Infrastructure.Interface;
 using MimeRia.Infrastructure.Interface.Constants;
@@ -42,6 +41,20 @@ namespace UIElementOrder.Tests
         private static T Service<T>()
         {
             return ShellApplication.Compose().RootWorkItem.Services.Get<T>();
+        }
+
+        private static readonly string ExceptionLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExceptionLog.txt");
+
+        /// <summary>How much the exception policy has written to ExceptionLog.txt beside the program.</summary>
+        internal static int LoggedLength()
+        {
+            return File.Exists(ExceptionLog) ? File.ReadAllText(ExceptionLog).Length : 0;
+        }
+
+        /// <summary>The entries ("[policy] exception") written to the log past the given length, without their times.</summary>
+        internal static string[] LoggedSince(int length)
+        {
+            return System.Text.RegularExpressions.Regex.Split(File.ReadAllText(ExceptionLog).Substring(length), @"^\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d ", System.Text.RegularExpressions.RegexOptions.Multiline).Skip(1).ToArray();
         }
 
         /// <summary>Runs the action, keeping each message dialog it opens and clicking the next given button (then OK).</summary>
@@ -145,7 +158,7 @@ namespace UIElementOrder.Tests
             var fatal = new bribeLioException("ServiceFatal", "memory");
             var window = new Form();
             window.Show();
-            int before = ExceptionPolicy.Handled.Count;
+            int before = LoggedLength();
             var shown = Answer(delegate
             {
                 handler.HandleException(plain);
@@ -159,7 +172,7 @@ namespace UIElementOrder.Tests
             Assert.Equal(new[] { "Error: A service failed: disk", "Notice: The service reports: cache", "Fatal Error: The program must close: memory" },
                 shown.Select(b => b.Text + ": " + b.MessageText));
             Assert.True(window.IsDisposed);
-            Assert.Equal(new[] { plain, critical, notice, fatal }.Select(e => new KeyValuePair<string, Exception>("Default Policy", e)), ExceptionPolicy.Handled.Skip(before));
+            Assert.Equal(new[] { plain, critical, notice, fatal }.Select(e => "[Default Policy] " + e + Environment.NewLine), LoggedSince(before));
         }
 
         [Fact]
@@ -252,9 +265,9 @@ namespace UIElementOrder.Tests
             var near = new DeckWorkspace();
             child.Workspaces.Add(near, "Near");
             UserControl inRoot = new UserControl(), inBoth = new UserControl();
-            app.Form.MainWorkspace.Show(inRoot);
-            app.Form.MainWorkspace.Show(inBoth);
-            near.Show(inBoth);
+            app.Form.MainWorkspace.Show(inRoot, null);
+            app.Form.MainWorkspace.Show(inBoth, null);
+            near.Show(inBoth, null);
             Assert.Same(app.Form.MainWorkspace, locator.FindContainingWorkspace(child, inRoot));
             Assert.Same(near, locator.FindContainingWorkspace(child, inBoth));
             Assert.Null(locator.FindContainingWorkspace(child, new object()));

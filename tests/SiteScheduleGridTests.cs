@@ -11,7 +11,6 @@ using Infragistics.Practices.CompositeUI.WinForms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using MimeRia.Infrastructure.Interface;
 using MimeRia.Infrastructure.Interface.BusinessEntities;
 using MimeRia.Infrastructure.Interface.BusinessEntities.Constants;
@@ -43,7 +42,7 @@ namespace UIElementOrder.Tests
             foreach (string name in new[] { "SaveJobProcessCollection", "RefreshTracking" })
             {
                 Action<object, EventArgs> handler = (sender, e) => heard.Add(name);
-                app.RootWorkItem.EventTopics[Topic + name].AddSubscription(handler.Target, handler.Method, app.RootWorkItem, ThreadOption.Publisher);
+                app.RootWorkItem.EventTopics[Topic + name].AddSubscription(handler.Target, handler.Method, ThreadOption.Publisher);
             }
         }
 
@@ -89,7 +88,7 @@ namespace UIElementOrder.Tests
                 root.Services.AddNew<bribeLioShellService, IiLevelShellService>().BuildAllExplorerBarGroups();
             }
             view = root.SmartParts.AddNew<View>();
-            root.Workspaces["MainWorkspace"].Show(view);
+            root.Workspaces["MainWorkspace"].Show(view, null);
             app.Form.Show();
             var open = new Job { UID = 7, ParentID = 3, JobProcessCollection = new JobProcessCollection { Process(1, "Assembly", 3, 5), Process(2, "Shipping", 6, 7) } };
             var closed = new Job { UID = 8, ParentID = 3, Status = Status.Closed };
@@ -122,7 +121,7 @@ namespace UIElementOrder.Tests
 
         private void CheckForDirty()
         {
-            app.RootWorkItem.EventTopics[Topic + "CheckForDirtyJobProcesses"].Fire(this, EventArgs.Empty, app.RootWorkItem, PublicationScope.Global);
+            app.RootWorkItem.EventTopics[Topic + "CheckForDirtyJobProcesses"].Fire(this, EventArgs.Empty);
         }
 
         private Button SaveButton
@@ -235,9 +234,9 @@ namespace UIElementOrder.Tests
             Assert.Empty(heard);
             Edit(job.JobProcessCollection[0], 4);
             BreakStore();
-            int handled = ExceptionPolicy.Handled.Count;
+            int logged = ServiceTests.LoggedLength();
             Answering(CheckForDirty, DialogResult.Cancel);
-            Assert.Equal(handled + 1, ExceptionPolicy.Handled.Count);
+            Assert.Single(ServiceTests.LoggedSince(logged));
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace Microsoft.Practices.CompositeUI.Commands
             {
                 Command command = Find(name);
                 if (command == null)
-                    commands.Add(name, command = new Command(name, owner));
+                    commands.Add(name, command = new Command(owner));
                 return command;
             }
         }
@@ -62,13 +62,10 @@ namespace Microsoft.Practices.CompositeUI.Commands
         private readonly WorkItem workItem;
         private CommandStatus status = CommandStatus.Enabled;
 
-        public Command(string name, WorkItem workItem)
+        public Command(WorkItem workItem)
         {
-            Name = name;
             this.workItem = workItem;
         }
-
-        public string Name { get; private set; }
 
         public event EventHandler ExecuteAction;
         public event EventHandler Changed;

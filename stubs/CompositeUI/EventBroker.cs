@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.Practices.CompositeUI.EventBroker of the Composite UI library: a small
 // working replacement written from this program's callers. Events marked [EventPublication] fire
-// the methods marked [EventSubscription] for the same topic, within the publication's scope.
+// the methods marked [EventSubscription] for the same topic; the callers publish in the global
+// scope only, which reaches every subscriber of the topic.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,17 +12,14 @@ namespace Microsoft.Practices.CompositeUI.EventBroker
     /// <summary>Which subscribers a publication reaches.</summary>
     public enum PublicationScope
     {
-        Global,
-        WorkItem,
-        Descendants
+        Global
     }
 
     /// <summary>On which thread a subscriber runs.</summary>
     public enum ThreadOption
     {
         Publisher,
-        UserInterface,
-        Background
+        UserInterface
     }
 
     [AttributeUsage(AttributeTargets.Event, AllowMultiple = true)]
@@ -30,11 +28,9 @@ namespace Microsoft.Practices.CompositeUI.EventBroker
         public EventPublicationAttribute(string topic, PublicationScope scope)
         {
             Topic = topic;
-            Scope = scope;
         }
 
         public string Topic { get; private set; }
-        public PublicationScope Scope { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
@@ -74,7 +70,7 @@ namespace Microsoft.Practices.CompositeUI.EventBroker
                     return owner.RootWorkItem.EventTopics[topic];
                 EventTopic eventTopic;
                 if (!topics.TryGetValue(topic, out eventTopic))
-                    topics.Add(topic, eventTopic = new EventTopic(topic));
+                    topics.Add(topic, eventTopic = new EventTopic());
                 return eventTopic;
             }
         }
@@ -87,7 +83,6 @@ namespace Microsoft.Practices.CompositeUI.EventBroker
         {
             public object Target;
             public MethodInfo Method;
-            public WorkItem WorkItem;
             public ThreadOption ThreadOption;
             public SynchronizationContext Context;
         }
@@ -95,61 +90,38 @@ namespace Microsoft.Practices.CompositeUI.EventBroker
         private class Publication
         {
             public EventTopic Topic;
-            public WorkItem WorkItem;
-            public PublicationScope Scope;
 
             public void Handle(object sender, EventArgs e)
             {
-                Topic.Fire(sender, e, WorkItem, Scope);
+                Topic.Fire(sender, e);
             }
         }
 
         private readonly List<Subscription> subscriptions = new List<Subscription>();
 
-        public EventTopic(string name)
+        public void AddSubscription(object target, MethodInfo method, ThreadOption threadOption)
         {
-            Name = name;
+            subscriptions.Add(new Subscription { Target = target, Method = method, ThreadOption = threadOption, Context = SynchronizationContext.Current });
         }
 
-        public string Name { get; private set; }
-
-        public void AddSubscription(object target, MethodInfo method, WorkItem workItem, ThreadOption threadOption)
+        public void AddPublication(object publisher, EventInfo eventInfo)
         {
-            subscriptions.Add(new Subscription { Target = target, Method = method, WorkItem = workItem, ThreadOption = threadOption, Context = SynchronizationContext.Current });
-        }
-
-        public void AddPublication(object publisher, EventInfo eventInfo, WorkItem workItem, PublicationScope scope)
-        {
-            Publication publication = new Publication { Topic = this, WorkItem = workItem, Scope = scope };
+            Publication publication = new Publication { Topic = this };
             eventInfo.AddEventHandler(publisher, Delegate.CreateDelegate(eventInfo.EventHandlerType, publication, typeof(Publication).GetMethod("Handle")));
         }
 
-        /// <summary>Calls the subscribers that the scope reaches from the publishing work item.</summary>
-        public void Fire(object sender, EventArgs e, WorkItem workItem, PublicationScope scope)
+        /// <summary>Calls every subscriber of the topic.</summary>
+        public void Fire(object sender, EventArgs e)
         {
             foreach (Subscription subscription in subscriptions.ToArray())
             {
-                if (scope == PublicationScope.WorkItem && subscription.WorkItem != workItem)
-                    continue;
-                if (scope == PublicationScope.Descendants && !IsDescendant(subscription.WorkItem, workItem))
-                    continue;
                 Subscription current = subscription;
                 SendOrPostCallback call = state => current.Method.Invoke(current.Target, new object[] { sender, e });
-                if (current.ThreadOption == ThreadOption.Background)
-                    ThreadPool.QueueUserWorkItem(state => call(null));
-                else if (current.ThreadOption == ThreadOption.UserInterface && current.Context != null && current.Context != SynchronizationContext.Current)
+                if (current.ThreadOption == ThreadOption.UserInterface && current.Context != null && current.Context != SynchronizationContext.Current)
                     current.Context.Send(call, null);
                 else
                     call(null);
             }
-        }
-
-        private static bool IsDescendant(WorkItem workItem, WorkItem ancestor)
-        {
-            for (; workItem != null; workItem = workItem.Parent)
-                if (workItem == ancestor)
-                    return true;
-            return false;
         }
     }
 }

@@ -72,11 +72,6 @@ namespace Microsoft.Practices.CompositeUI.Services
     {
         private readonly List<Assembly> loaded = new List<Assembly>();
 
-        public IList<Assembly> LoadedModules
-        {
-            get { return loaded; }
-        }
-
         /// <summary>Loads each module's assembly (relative to the application folder), builds its ModuleInit classes in the work item and calls Load.</summary>
         public void Load(WorkItem workItem, params IModuleInfo[] modules)
         {

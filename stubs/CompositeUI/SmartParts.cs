@@ -15,22 +15,18 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
     public interface ISmartPartInfo
     {
         string Title { get; set; }
-        string Description { get; set; }
     }
 
     /// <summary>Plain smart part information.</summary>
     public class SmartPartInfo : ISmartPartInfo
     {
         public string Title { get; set; }
-        public string Description { get; set; }
     }
 
     /// <summary>A place that shows smart parts.</summary>
     public interface IWorkspace
     {
         ReadOnlyCollection<object> SmartParts { get; }
-        void Show(object smartPart);
         void Show(object smartPart, ISmartPartInfo smartPartInfo);
-        void Close(object smartPart);
     }
 }

@@ -32,11 +32,6 @@ namespace Microsoft.Practices.CompositeUI
             }
         }
 
-        public bool Contains(string siteName)
-        {
-            return sites.ContainsKey(siteName) || (owner.Parent != null && owner.Parent.UIExtensionSites.Contains(siteName));
-        }
-
         /// <summary>Registers a tool strip, an item collection, a drop-down item or a tool strip item as a site.</summary>
         public void RegisterSite(string siteName, object uiElement)
         {
@@ -46,7 +41,7 @@ namespace Microsoft.Practices.CompositeUI
         }
     }
 
-    public class UIExtensionSite : IEnumerable<object>
+    public class UIExtensionSite
     {
         private readonly IUIElementAdapter adapter;
         private readonly List<object> elements = new List<object>();
@@ -56,8 +51,6 @@ namespace Microsoft.Practices.CompositeUI
             this.adapter = adapter;
         }
 
-        public int Count { get { return elements.Count; } }
-
         public TElement Add<TElement>(TElement uiElement)
         {
             adapter.Add(uiElement);
@@ -65,25 +58,10 @@ namespace Microsoft.Practices.CompositeUI
             return uiElement;
         }
 
-        public bool Contains(object uiElement)
-        {
-            return elements.Contains(uiElement);
-        }
-
         public void Remove(object uiElement)
         {
             if (elements.Remove(uiElement))
                 adapter.Remove(uiElement);
-        }
-
-        public IEnumerator<object> GetEnumerator()
-        {
-            return elements.GetEnumerator();
-        }
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 }

@@ -17,11 +17,6 @@ namespace Microsoft.Practices.CompositeUI.WinForms
             get { return smartParts.AsReadOnly(); }
         }
 
-        public void Show(object smartPart)
-        {
-            Show(smartPart, null);
-        }
-
         public void Show(object smartPart, ISmartPartInfo smartPartInfo)
         {
             Control control = (Control)smartPart;
@@ -32,12 +27,6 @@ namespace Microsoft.Practices.CompositeUI.WinForms
                 Controls.Add(control);
             }
             control.BringToFront();
-        }
-
-        public void Close(object smartPart)
-        {
-            smartParts.Remove(smartPart);
-            Controls.Remove((Control)smartPart);
         }
     }
 }

@@ -16,8 +16,6 @@ namespace Microsoft.Practices.CompositeUI
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property)]
     public class ServiceDependencyAttribute : Attribute
     {
-        /// <summary>The type the service is registered as; the member's type when null.</summary>
-        public Type Type { get; set; }
     }
 
     public class WorkItem
@@ -99,9 +97,9 @@ namespace Microsoft.Practices.CompositeUI
                 ServiceDependencyAttribute dependency = attribute as ServiceDependencyAttribute;
                 if (dependency != null)
                 {
-                    object service = services.Get(dependency.Type ?? type);
+                    object service = services.Get(type);
                     if (service == null)
-                        throw new ServiceMissingException(dependency.Type ?? type, owner);
+                        throw new ServiceMissingException(type, owner);
                     return service;
                 }
                 if (attribute is CreateNewAttribute)
@@ -122,11 +120,11 @@ namespace Microsoft.Practices.CompositeUI
             }
             foreach (EventInfo eventInfo in type.GetEvents(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 foreach (EventPublicationAttribute publication in eventInfo.GetCustomAttributes(typeof(EventPublicationAttribute), true))
-                    eventTopics[publication.Topic].AddPublication(target, eventInfo, this, publication.Scope);
+                    eventTopics[publication.Topic].AddPublication(target, eventInfo);
             foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 foreach (EventSubscriptionAttribute subscription in method.GetCustomAttributes(typeof(EventSubscriptionAttribute), true))
-                    eventTopics[subscription.Topic].AddSubscription(target, method, this, subscription.ThreadOption);
+                    eventTopics[subscription.Topic].AddSubscription(target, method, subscription.ThreadOption);
                 foreach (CommandHandlerAttribute handler in method.GetCustomAttributes(typeof(CommandHandlerAttribute), true))
                     commands[handler.CommandName].ExecuteAction += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), target, method);
             }
@@ -155,14 +153,7 @@ namespace Microsoft.Practices.CompositeUI
             this.onAdded = onAdded;
         }
 
-        public int Count { get { return entries.Count; } }
-
         public T this[string id] { get { return Get(id); } }
-
-        public void Add(T item)
-        {
-            Add(item, null);
-        }
 
         public void Add(T item, string id)
         {
@@ -202,16 +193,6 @@ namespace Microsoft.Practices.CompositeUI
             return default(T);
         }
 
-        public bool Contains(object item)
-        {
-            return entries.Exists(e => Equals(e.Value, item));
-        }
-
-        public void Remove(T item)
-        {
-            entries.RemoveAll(e => Equals(e.Value, item));
-        }
-
         public IEnumerator<KeyValuePair<string, T>> GetEnumerator()
         {
             return entries.GetEnumerator();
@@ -237,14 +218,8 @@ namespace Microsoft.Practices.CompositeUI
 
         public void Add(Type registerAs, object service)
         {
-            if (services.ContainsKey(registerAs) || onDemand.ContainsKey(registerAs))
-                throw new ArgumentException("A service of type " + registerAs.FullName + " is already registered.");
+            CheckNotRegistered(registerAs);
             services.Add(registerAs, service);
-        }
-
-        public void Add<TService>(TService service)
-        {
-            Add(typeof(TService), service);
         }
 
         public TService AddNew<TService>()
@@ -262,14 +237,14 @@ namespace Microsoft.Practices.CompositeUI
         /// <summary>Registers a service that is built the first time it is asked for.</summary>
         public void AddOnDemand(Type serviceType, Type registerAs)
         {
-            if (services.ContainsKey(registerAs) || onDemand.ContainsKey(registerAs))
-                throw new ArgumentException("A service of type " + registerAs.FullName + " is already registered.");
+            CheckNotRegistered(registerAs);
             onDemand.Add(registerAs, serviceType);
         }
 
-        public bool Contains(Type serviceType)
+        private void CheckNotRegistered(Type registerAs)
         {
-            return services.ContainsKey(serviceType) || onDemand.ContainsKey(serviceType);
+            if (services.ContainsKey(registerAs) || onDemand.ContainsKey(registerAs))
+                throw new ArgumentException("A service of type " + registerAs.FullName + " is already registered.");
         }
 
         public object Get(Type serviceType)

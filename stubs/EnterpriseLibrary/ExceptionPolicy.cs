@@ -1,9 +1,8 @@
 // Stand-in for the exception handling block of the Enterprise Library
 // (Microsoft.Practices.EnterpriseLibrary.ExceptionHandling): a small working replacement written
 // from this program's callers. HandleException records the exception under the named policy in
-// the trace and in a log file beside the program, and keeps the last ones for the caller to read.
+// the trace and in a log file beside the program.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 
@@ -11,21 +10,11 @@ namespace Microsoft.Practices.EnterpriseLibrary.ExceptionHandling
 {
     public static class ExceptionPolicy
     {
-        private static readonly List<KeyValuePair<string, Exception>> handled = new List<KeyValuePair<string, Exception>>();
-
-        /// <summary>The exceptions handled so far, with the policy each was handled under.</summary>
-        public static IList<KeyValuePair<string, Exception>> Handled
-        {
-            get { return handled; }
-        }
-
         /// <summary>Records the exception under the policy; returns false, as the policy does not ask to rethrow.</summary>
         public static bool HandleException(Exception exceptionToHandle, string policyName)
         {
             if (exceptionToHandle == null)
                 throw new ArgumentNullException("exceptionToHandle");
-            lock (handled)
-                handled.Add(new KeyValuePair<string, Exception>(policyName, exceptionToHandle));
             string entry = DateTime.Now.ToString("s") + " [" + policyName + "] " + exceptionToHandle + Environment.NewLine;
             Trace.WriteLine(entry);
             File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExceptionLog.txt"), entry);

@@ -83,11 +83,6 @@ namespace Infragistics.Practices.CompositeUI.WinForms
             }
         }
 
-        public void Show(object smartPart)
-        {
-            Show(smartPart, null);
-        }
-
         /// <summary>Adds a group titled from the info holding the smart part, and makes it active.</summary>
         public void Show(object smartPart, ISmartPartInfo smartPartInfo)
         {
@@ -112,19 +107,6 @@ namespace Infragistics.Practices.CompositeUI.WinForms
             group.Header.BringToFront();
             groups.Add(group);
             ActiveGroup = group;
-        }
-
-        public void Close(object smartPart)
-        {
-            foreach (UltraExplorerBarGroup group in groups.FindAll(g => g.SmartPart == smartPart))
-            {
-                groups.Remove(group);
-                Controls.Remove(group.Header);
-                if (smartPart is Control)
-                    Controls.Remove((Control)smartPart);
-                if (activeGroup == group)
-                    ActiveGroup = null;
-            }
         }
 
         /// <summary>What a click on the group's header does: activate it, raise GroupClick, then Click.</summary>

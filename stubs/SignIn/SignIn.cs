@@ -12,17 +12,11 @@ namespace SignInStandIn
 {
     public static class SignIn
     {
-        /// <summary>Signs in the current user with the policy of UserPolicy.xml beside the program.</summary>
+        /// <summary>Sets Thread.CurrentPrincipal to the current user with the policy rows of UserPolicy.xml beside the program.</summary>
         public static void SignInCurrentUser()
         {
-            SignInCurrentUser(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserPolicy.xml"));
-        }
-
-        /// <summary>Sets Thread.CurrentPrincipal to the current user with the policy rows of the file.</summary>
-        public static void SignInCurrentUser(string policyFile)
-        {
             DataSet policy = new DataSet();
-            policy.ReadXml(policyFile);
+            policy.ReadXml(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserPolicy.xml"));
             Thread.CurrentPrincipal = new SignedInPrincipal(new GenericIdentity(Environment.UserName), policy.Tables["Policy"]);
         }
 
