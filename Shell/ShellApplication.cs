@@ -58,7 +58,6 @@ namespace UIElementOrder.Shell
             root.Items.AddNew<ShellController>();
             IiLevelShellService shellService = root.Services.Get<IiLevelShellService>();
             shellService.BuildAllMenus("Shell");
-            shellService.BuildToolBar("Shell");
             shellService.BuildAllExplorerBarGroups();
 
             root.UpdateStatusOnLoadingScreen("Modules");

@@ -122,6 +122,9 @@ namespace MimeRia.Infrastructure.Library {
 		public bool LoadConfig() {
 
 			ConfigPersistenceManager cpm = new ConfigPersistenceManager();
+			// A SaveConfig before this call leaves the tree's entries here; the defaults are built
+			// afresh.
+			this.defaultXml = new StringBuilder();
 
 			// A null document means the central store has nothing for this user, which triggers
 			// the local-file fallback below.
@@ -137,7 +140,6 @@ namespace MimeRia.Infrastructure.Library {
 				{
 					if (File.Exists(OptifabSettingConfig()) == false)
 					{
-						this.defaultXml = new StringBuilder();
 						PopulateDefaults();
 					}
 					else if (File.Exists(OptifabSettingConfig()) == true)
@@ -364,7 +366,10 @@ namespace MimeRia.Infrastructure.Library {
 					SFTPrototype sftprototype = (SFTPrototype)ie.Current;
 					// The tree node at the definition's path; a path not in the tree gives an empty
 					// ConfigValue.
-					ConfigValue cv = GetConfigValueNoCheck(sftprototype.Description) ?? new ConfigValue();
+					ConfigValue cv = GetConfigValueNoCheck(sftprototype.Description);
+					if (cv == null) {
+						cv = new ConfigValue();
+					}
 
 					// Entries with children or ExternalChildren are groups and are skipped.
 					if (cv.Children != null) {

@@ -49,7 +49,6 @@ namespace MimeRia.Infrastructure.Library.Helper
         /// most recent StartLog call.
         /// </summary>
         private static DateTime startTime = DateTime.Now;
-        private static int startMilliSeconds = 0;
 
         [DllImport("user32.dll")]
         public static extern IntPtr SetFocus(IntPtr hWnd);
@@ -169,27 +168,40 @@ namespace MimeRia.Infrastructure.Library.Helper
         }
 
         /// <summary>
-        /// Writes to the shared writer under syncObj; writer is only ever assigned null in this
-        /// file, so logging needs it set first.
+        /// Writes to the shared writer under syncObj; the first call opens TraceLog.txt beside the
+        /// program, and each call flushes the listener.
         /// </summary>
         public static void StartLog(string strMessage)
         {
             lock (syncObj)
             {
+                OpenLog();
                 writer.WriteLine("--------------- Start of method " + strMessage + "-------------------------");
-                startMilliSeconds = DateTime.Now.Minute * 60000 * DateTime.Now.Millisecond;
                 startTime = DateTime.Now;
                 writer.WriteLine(strMessage + "Start Time:" + DateTime.Now.Minute.ToString() + ":" + DateTime.Now.Second.ToString() + ":" + DateTime.Now.Millisecond.ToString());                
+                myListener.Flush();
             }
         }
         public static void EndLog()
         {      
             lock (syncObj)
             {
+                OpenLog();
                 writer.WriteLine("End Time:" + DateTime.Now.Minute.ToString() + ":" + DateTime.Now.Second.ToString() + ":" + DateTime.Now.Millisecond.ToString());
                 writer.WriteLine("Time Diff:" + DateTime.Now.Subtract(startTime));
-                writer.WriteLine("Time Diff in MilliSeconds:" + (DateTime.Now.Minute * 60000 * DateTime.Now.Millisecond - startMilliSeconds).ToString());
+                writer.WriteLine("Time Diff in MilliSeconds:" + ((long)DateTime.Now.Subtract(startTime).TotalMilliseconds).ToString());
                 writer.WriteLine("---------------End-------------------------");
+                myListener.Flush();
+            }
+        }
+
+        private static void OpenLog()
+        {
+            if (writer == null)
+            {
+                myTraceLog = new FileStream(Application.StartupPath + "\\TraceLog.txt", FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
+                myListener = new TextWriterTraceListener(myTraceLog);
+                writer = myListener.Writer;
             }
         }
         #endregion
@@ -234,9 +246,14 @@ namespace MimeRia.Infrastructure.Library.Helper
         /// <param name="connectionString">Database connection String</param>
         public static void ResetConnectionString(string connectionString)
         {
-            // Overwrites the "dsn" entry in the loaded AppSettings collection; later reads of
-            // AppSettings see the new value.
-            ConfigurationManager.AppSettings["dsn"] = connectionString;
+            // The loaded AppSettings collection is read-only: the "dsn" entry is stored in the
+            // program's configuration file and the section reloaded, so later reads of AppSettings
+            // see the new value.
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings.Remove("dsn");
+            config.AppSettings.Settings.Add("dsn", connectionString);
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
         }
 
 
@@ -246,7 +263,9 @@ namespace MimeRia.Infrastructure.Library.Helper
         /// <param name="machineName">machine name to be configured in the connection string</param>
         public static void ConfigureConnectionString(string machineName)
         {
-            string connectionString = ConfigurationManager.AppSettings["dsn"];
+            // Read from the configuration file, where ResetConnectionString stores it.
+            KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["dsn"];
+            string connectionString = setting == null ? null : setting.Value;
             if (!string.IsNullOrEmpty(connectionString) && !string.IsNullOrEmpty(machineName))
             {
                 // Replaces the literal "[ServerName]" token, e.g. "Data Source=[ServerName];..."
@@ -254,7 +273,7 @@ namespace MimeRia.Infrastructure.Library.Helper
                 // machine name is empty.
                 connectionString = connectionString.Replace("[ServerName]", machineName);
 
-                ConfigurationManager.AppSettings["dsn"] = connectionString;
+                ResetConnectionString(connectionString);
             }
 
         }
@@ -400,10 +419,11 @@ namespace MimeRia.Infrastructure.Library.Helper
             MemoryStream memStream = null;
             StreamWriter stwrt = null;
             memStream = new MemoryStream();
-            // The writer is never flushed, so the text may still sit in its buffer and the
-            // returned stream can be empty. The stream position is not reset to zero.
+            // The whole text is flushed into the stream, which is returned at its start.
             stwrt = new StreamWriter(memStream);
             stwrt.Write(stringObject);
+            stwrt.Flush();
+            memStream.Position = 0;
             return memStream;
         }
 

@@ -54,11 +54,13 @@ namespace MimeRia.Infrastructure.Library.Module
 
         /// <summary>
         /// The screen's thread is ended with Thread.Abort, which leaves the window open: waits for
-        /// the thread to end, then closes the window.
+        /// the thread to end, then destroys the window (under Mono, Dispose from another thread
+        /// leaves it on the screen) and disposes the form.
         /// </summary>
         public void CloseWhenEnded()
         {
             thread.Join();
+            DestroyHandle();
             Dispose();
         }
     }

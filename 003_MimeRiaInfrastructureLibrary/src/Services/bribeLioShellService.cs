@@ -226,7 +226,7 @@ namespace MimeRia.Infrastructure.Library.Services
             // Register "True" makes this item a UI extension site under its own name, so later
             // elements can use that name as their Site. For a drop-down, its DropDownItems
             // collection is registered instead, so children appear inside the drop-down.
-            if (uiElement != null && uiElement.Register=="True")
+            if (uiElement.Register=="True")
             {
                 if(!uiElement.IsDropDown)
                     bribeLioWorkItem.UIExtensionSites.RegisterSite(menuName, toolStripItem);
@@ -289,7 +289,7 @@ namespace MimeRia.Infrastructure.Library.Services
         {
             ToolStripSeparator separator = null;
             ToolStripItem toolBarButton = null;
-            if (uiElement == null || !uiElement.IsDropDown)
+            if (!uiElement.IsDropDown)
             {
                 toolBarButton = new ToolStripButton(toolbarText);
             }
@@ -640,7 +640,7 @@ namespace MimeRia.Infrastructure.Library.Services
                 // there rather than from parameters. Those methods expect the field to be set
                 // before they are called.
                 uiElement = elem;
-                if (moduleName == elem.ModuleName && elem.UIElementType == "Menu" && elementType == "Menu")
+                if (moduleName == elem.ModuleName && elem.UIElementType == "Menu")
                 {
                     AddMenuItem(elem.Site, elem.Name, elem.ImageName, elem.Text, elem.CommandName, Keys.None);
                     if (elem.AddSeperator)
@@ -655,7 +655,7 @@ namespace MimeRia.Infrastructure.Library.Services
                         menuitems.Add(elem.Name + "Separator", separator);
                     }
                 }
-                else if (moduleName == elem.ModuleName && elem.UIElementType == elementType)
+                else if (moduleName == elem.ModuleName)
                 {
                     AddToolbarItem(elem.Name, elem.Text, elem.ImageName, elem.TooltipText, elem.Site,
                         elem.CommandName, Convert.ToBoolean(elem.AddSeperator));

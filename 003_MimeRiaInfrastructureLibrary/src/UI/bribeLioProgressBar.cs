@@ -65,13 +65,17 @@ namespace MimeRia.Infrastructure.Library.UI
         }
 
         /// <summary>
-        /// Shows title as the caption and status above the bar; safe to call from the worker thread.
+        /// Shows title as the caption (an empty title keeps the caption) and status above the bar;
+        /// safe to call from the worker thread.
         /// </summary>
         public void UpdateStatus(string title, string status)
         {
             OnUIThread(delegate
             {
-                Text = title;
+                if (!string.IsNullOrEmpty(title))
+                {
+                    Text = title;
+                }
                 lblStatus.Text = status;
             });
         }

@@ -34,13 +34,27 @@ namespace MimeRia.Infrastructure.PersistenceManager.ConfigManager
             return document;
         }
 
-        /// <summary>Stores the settings (flat form) as the current user's.</summary>
+        /// <summary>
+        /// Stores the settings (flat form) as the current user's; entries without a Key, such as
+        /// the group nodes of a saved tree, are left out.
+        /// </summary>
         public void SetCurrentUserConfig(string xml)
         {
+            XmlDocument document = new XmlDocument();
+            document.LoadXml(xml);
+            XmlNodeList keyless = document.SelectNodes("/ConfigValues/ConfigValue[not(Key)]");
+            for (int i = keyless.Count - 1; i >= 0; i--)
+            {
+                document.DocumentElement.RemoveChild(keyless[i]);
+            }
             DataSet store = Read();
             DataTable users = store.Tables["UserConfig"];
-            DataRow user = users.Rows.Find(Environment.UserName) ?? users.Rows.Add(Environment.UserName);
-            user["ConfigXml"] = xml;
+            DataRow user = users.Rows.Find(Environment.UserName);
+            if (user == null)
+            {
+                user = users.Rows.Add(Environment.UserName);
+            }
+            user["ConfigXml"] = document.OuterXml;
             store.WriteXml(StorePath);
         }
 
@@ -85,7 +99,7 @@ namespace MimeRia.Infrastructure.PersistenceManager.ConfigManager
         /// <summary>Stores the Series of each product in the first table.</summary>
         public UpdateResult SaveProductSeriesValue(DataSet ds)
         {
-            return Save(store =>
+            return Save(delegate(DataSet store)
             {
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
@@ -112,7 +126,10 @@ namespace MimeRia.Infrastructure.PersistenceManager.ConfigManager
 
         public UpdateResult SaveProductDimension(string productID, string newDimension)
         {
-            return Save(store => store.Tables["Product"].Rows.Find(productID)["Dimension"] = newDimension);
+            return Save(delegate(DataSet store)
+            {
+                store.Tables["Product"].Rows.Find(productID)["Dimension"] = newDimension;
+            });
         }
 
         public string GetProductGroupingIDForProduct(string productID)
@@ -134,7 +151,10 @@ namespace MimeRia.Infrastructure.PersistenceManager.ConfigManager
 
         public UpdateResult SaveProductDefaultBlockingPanelOption(int productGroupingID, bool newDefaultBlockingPanelOption)
         {
-            return Save(store => store.Tables["ProductGrouping"].Rows.Find(productGroupingID.ToString())["DefaultBlockingPanel"] = XmlConvert.ToString(newDefaultBlockingPanelOption));
+            return Save(delegate(DataSet store)
+            {
+                store.Tables["ProductGrouping"].Rows.Find(productGroupingID.ToString())["DefaultBlockingPanel"] = XmlConvert.ToString(newDefaultBlockingPanelOption);
+            });
         }
 
         /// <summary>Table ProductUnitSize: ProductID, UnitSize and the BlockingPanel option of the product's grouping.</summary>
@@ -210,7 +230,7 @@ namespace MimeRia.Infrastructure.PersistenceManager.ConfigManager
             {
                 table.Columns.Add(column);
             }
-            table.PrimaryKey = new[] { table.Columns[0] };
+            table.PrimaryKey = new DataColumn[] { table.Columns[0] };
         }
     }
 }
