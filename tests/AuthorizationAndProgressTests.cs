@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -132,6 +133,8 @@ namespace UIElementOrder.Tests
             Assert.Equal(70, progress.GetPercentageCompleted(guid));
             bribeLioProgressBar bar = Application.OpenForms.OfType<bribeLioProgressBar>().Single(f => f.GUID == guid);
             Assert.Equal("Saving jobs", bar.Text);
+            progress.UpdateProgressbar(75, guid, "Page 3 of 4");
+            Assert.Equal("Saving jobs", bar.Text);
             bar.Close();
             Assert.Equal(guid, reported);
             Assert.ThrowsAny<Exception>(() => progress.GetPercentageCompleted(guid));
@@ -139,17 +142,21 @@ namespace UIElementOrder.Tests
             progress.StartProgressBar(Guid.NewGuid());
         }
 
+        /// <summary>Whether a window titled "Loading..." is still on the display, once the pending window messages are handled.</summary>
+        private static bool LoadingWindowOnDisplay()
+        {
+            Application.DoEvents();
+            Process windows = Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true });
+            return windows.StandardOutput.ReadToEnd().Contains("\"Loading...\"");
+        }
+
         [Fact]
         public void LoadingScreenShowsTheStepAndCloses()
         {
             IiLevelProgressBarService progress = ShellApplication.Compose().RootWorkItem.Services.Get<IiLevelProgressBarService>();
+            Assert.False(LoadingWindowOnDisplay());
             Guid guid = progress.LaunchLoadingScreen();
-            LoadingScreen screen = null;
-            for (int i = 0; i < 100 && screen == null; i++)
-            {
-                Thread.Sleep(50);
-                screen = Application.OpenForms.OfType<LoadingScreen>().LastOrDefault(f => f.Visible);
-            }
+            LoadingScreen screen = LoadingScreen.WaitForShown(5000);
             Assert.NotNull(screen);
             SpinWait.SpinUntil(() => screen.IsHandleCreated, 5000);
             progress.UpdateLoadingScreen(guid, "Modules");
@@ -158,6 +165,7 @@ namespace UIElementOrder.Tests
             progress.UpdateLoadingScreen(guid, "Later");
             Assert.DoesNotContain(screen.Controls.OfType<System.Windows.Forms.Label>(), l => l.Text == "Later");
             screen.CloseWhenEnded();
+            Assert.False(LoadingWindowOnDisplay());
         }
     }
 }

@@ -137,7 +137,8 @@ namespace UIElementOrder.Tests
                 check("1.5", "yes", ValidationType.Bool), check("Ann", " ", ValidationType.String), check("-2", "0.00", ValidationType.NotZero),
                 check("AB-123", "ab-123", ValidationType.RegEx), check("1.25", "1.", ValidationType.ConfigRegEx), check("2147483647", "3000000000", ValidationType.Int),
                 new[] { validator.Validate("Y", "YesNoRule", "X"), validator.Validate("1.5", "YesNoRule", "X") },
-                new[] { validator.Validate(new UltraTextEditor { Text = "7" }, ValidationType.Int, "X"), validator.Validate(new object(), ValidationType.Int, "X") }
+                new[] { validator.Validate(new UltraTextEditor { Text = "7" }, ValidationType.Int, "X"), validator.Validate(new object(), ValidationType.Int, "X") },
+                new[] { validator.Validate("5", ValidationType.Default, "X"), false }
             });
 
             Assert.All(passed, p => Assert.Equal(new[] { true, false }, p));
@@ -195,7 +196,21 @@ namespace UIElementOrder.Tests
         public void UtilityHelpersWorkOnRealInput()
         {
             ShellApplication.Compose();
-            Assert.NotNull(bribeLioUtility.GetAppSettings());
+            string trace = Application.StartupPath + "/TraceLog.txt";
+            File.Delete(trace);
+            bribeLioUtility.StartLog("Cut");
+            System.Threading.Thread.Sleep(1200);
+            bribeLioUtility.EndLog();
+            string[] log = File.ReadAllLines(trace);
+            Assert.StartsWith("--------------- Start of method Cut", log[0]);
+            Assert.InRange(int.Parse(log[4].Substring("Time Diff in MilliSeconds:".Length)), 1200, 3000);
+            Assert.Equal("---------------End-------------------------", log[5]);
+            string job = string.Concat(Enumerable.Repeat("Job 42;Cut;3 pieces", 200));
+            Assert.Equal(job, new StreamReader(bribeLioUtility.GetIOStream(job)).ReadToEnd());
+            bribeLioUtility.ResetConnectionString("Data Source=[ServerName];Initial Catalog=Jobs");
+            string server = "SRV" + Guid.NewGuid().ToString("N");
+            bribeLioUtility.ConfigureConnectionString(server);
+            Assert.Equal("Data Source=" + server + ";Initial Catalog=Jobs", System.Configuration.ConfigurationManager.AppSettings["dsn"]);
 
             var ann = new Group { Name = "A", Title = "Ann" };
             var bob = new Group { Name = "B" };

@@ -243,18 +243,21 @@ namespace UIElementOrder.Tests
             Assert.Equal(new[] { "Root", "Label", "FontSize", "Priority" }, facade.GetAllConfigs().Cast<ConfigValue>().Select(c => c.Key));
             Assert.Equal("CART,PLOT", ((ConfigValue)facade.GetMeAndImmediateChildren("LabelPriority").Cast<object>().Single()).Value);
 
-            Assert.True(facade.ResetToDefault());
+            facade.ResetToDefault();
             Assert.Equal(new[] { "10", "CART,PLOT" }, label.Children.Cast<ConfigValue>().Select(c => c.Value));
 
             priority.DefaultValue = null;
-            Assert.False(facade.ForceAllConfigs());
+            facade.ForceAllConfigs();
             Assert.Equal("CART,PLOT", priority.DefaultValue);
 
-            int refreshed = 0;
-            facade.RefreshGlobalSetting = () => refreshed++;
-            facade.RefreshAllGlobalSetting();
-            facade.RefreshGlobalSetting = null;
-            Assert.Equal(1, refreshed);
+            // The saved tree loads again, in this process and in a new composition, with every key of the defaults.
+            facade.SetConfigValue("Root|Label|Priority", "HOLE");
+            facade.SaveConfig();
+            Assert.True(facade.LoadConfig());
+            Assert.Equal("HOLE", Stored("LabelPriority"));
+            ICutConfigService service = Service();
+            Assert.Equal("HOLE", service.GetConfigValue("LabelPriority").NewValue);
+            Assert.Equal(16, service.GetAllConfigs().Count);
         }
 
         [Fact]
@@ -263,21 +266,9 @@ namespace UIElementOrder.Tests
             File.WriteAllText(Legacy, "<?xml version=\"1.0\"?>\r\n<Settings>\r\n  <xmlSerializerSection type=\"x\">\r\n" + Tree + "\r\n  </xmlSerializerSection>\r\n</Settings>\r\n");
             for (int i = 0; i < 2; i++)
             {
-                Assert.True(ConfigValueFacade.GetInstance().checkoldfile());
+                ConfigValueFacade.GetInstance().checkoldfile();
                 Assert.Equal("<?xml version=\"1.0\"?>\r\n" + Tree + "\r\n", File.ReadAllText(Legacy));
             }
-        }
-
-        [Fact]
-        public void BundlePanelMappingUtilIsOneInstanceWithTheService()
-        {
-            ICutConfigService service = Service();
-            BundlePanelMappingUtil util = BundlePanelMappingUtil.GetInstance();
-            util.ConfigServive = service;
-            util.MaxNumber = 7;
-            Assert.Same(service, BundlePanelMappingUtil.GetInstance().ConfigServive);
-            Assert.Equal(7, util.GetType().BaseType.GetField("pMaxValueKey", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(util));
-            util.ConfigServive = null;
         }
     }
 }

@@ -254,6 +254,15 @@ namespace MimeRia.Infrastructure.Library.Helper
             config.AppSettings.Settings.Add("dsn", connectionString);
             config.Save(ConfigurationSaveMode.Modified);
             ConfigurationManager.RefreshSection("appSettings");
+            // Mono's RefreshSection does nothing and its configuration system keeps the file as it
+            // first read it: that copy is dropped, so the next read loads the saved file.
+            FieldInfo systemField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object configSystem = systemField == null ? null : systemField.GetValue(null);
+            FieldInfo cachedField = configSystem == null ? null : configSystem.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (cachedField != null)
+            {
+                cachedField.SetValue(configSystem, null);
+            }
         }
 
 
@@ -263,9 +272,7 @@ namespace MimeRia.Infrastructure.Library.Helper
         /// <param name="machineName">machine name to be configured in the connection string</param>
         public static void ConfigureConnectionString(string machineName)
         {
-            // Read from the configuration file, where ResetConnectionString stores it.
-            KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["dsn"];
-            string connectionString = setting == null ? null : setting.Value;
+            string connectionString = ConfigurationManager.AppSettings["dsn"];
             if (!string.IsNullOrEmpty(connectionString) && !string.IsNullOrEmpty(machineName))
             {
                 // Replaces the literal "[ServerName]" token, e.g. "Data Source=[ServerName];..."

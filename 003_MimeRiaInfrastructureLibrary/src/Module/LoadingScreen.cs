@@ -1,7 +1,7 @@
 namespace MimeRia.Infrastructure.Library.Module
 {
+    using System;
     using System.Drawing;
-    using System.Linq;
     using System.Threading;
     using System.Windows.Forms;
 
@@ -13,6 +13,7 @@ namespace MimeRia.Infrastructure.Library.Module
     {
         private Label lblStatus = new Label();
         private Thread thread = Thread.CurrentThread;
+        private static volatile LoadingScreen lastShown;
 
         public LoadingScreen()
         {
@@ -43,13 +44,27 @@ namespace MimeRia.Infrastructure.Library.Module
         }
 
         /// <summary>
+        /// Keeps the screen for WaitForShown, so no other thread reads the open forms while this
+        /// thread changes them.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            lastShown = this;
+        }
+
+        /// <summary>
         /// Waits up to the timeout for a loading screen to be on screen and returns it, or null.
         /// </summary>
         public static LoadingScreen WaitForShown(int millisecondsTimeout)
         {
-            LoadingScreen screen = null;
-            SpinWait.SpinUntil(() => (screen = Application.OpenForms.OfType<LoadingScreen>().FirstOrDefault(f => f.Visible)) != null, millisecondsTimeout);
-            return screen;
+            DateTime end = DateTime.Now.AddMilliseconds(millisecondsTimeout);
+            while ((lastShown == null || lastShown.IsDisposed) && DateTime.Now < end)
+            {
+                Thread.Sleep(10);
+            }
+            LoadingScreen screen = lastShown;
+            return screen == null || screen.IsDisposed ? null : screen;
         }
 
         /// <summary>
