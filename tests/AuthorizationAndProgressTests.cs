@@ -20,11 +20,20 @@ namespace UIElementOrder.Tests
 {
     public class AuthorizationAndProgressTests
     {
-        private class Principal : IiLevelPrincipal
+        /// <summary>A signed-in user whose policy holds these rows (name, level, key, value).</summary>
+        internal class Principal : GenericPrincipal, IiLevelPrincipal
         {
-            public IIdentity Identity { get { return new GenericIdentity("tester"); } }
-            public DataTable UserPolicy { get; set; }
-            public bool IsInRole(string role) { return false; }
+            public Principal(params string[] rows)
+                : base(new GenericIdentity("tester"), null)
+            {
+                UserPolicy = new DataTable();
+                foreach (string column in new[] { "AttributeName", "PermissionLevel", "PropertyKey", "PropertyValue" })
+                    UserPolicy.Columns.Add(column);
+                for (int i = 0; i < rows.Length; i += 4)
+                    UserPolicy.Rows.Add(rows[i], rows[i + 1], rows[i + 2], rows[i + 3]);
+            }
+
+            public DataTable UserPolicy { get; private set; }
         }
 
         private class PolicyView : UserControl
@@ -37,12 +46,7 @@ namespace UIElementOrder.Tests
         private static IiLevelAuthorizationService SignIn(params string[] rows)
         {
             WorkItem root = ShellApplication.Compose().RootWorkItem;
-            DataTable policy = new DataTable();
-            foreach (string column in new[] { "AttributeName", "PermissionLevel", "PropertyKey", "PropertyValue" })
-                policy.Columns.Add(column);
-            for (int i = 0; i < rows.Length; i += 4)
-                policy.Rows.Add(rows[i], rows[i + 1], rows[i + 2], rows[i + 3]);
-            Thread.CurrentPrincipal = new Principal { UserPolicy = policy };
+            Thread.CurrentPrincipal = new Principal(rows);
             root.Services.Remove(typeof(IiLevelAuthorizationService));
             root.Services.AddOnDemand(typeof(bribeLioAuthorizationService), typeof(IiLevelAuthorizationService));
             return root.Services.Get<IiLevelAuthorizationService>();

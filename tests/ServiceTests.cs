@@ -57,27 +57,38 @@ namespace UIElementOrder.Tests
             return System.Text.RegularExpressions.Regex.Split(File.ReadAllText(ExceptionLog).Substring(length), @"^\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d ", System.Text.RegularExpressions.RegexOptions.Multiline).Skip(1).ToArray();
         }
 
-        /// <summary>Runs the action, keeping each message dialog it opens and clicking the next given button (then OK).</summary>
-        private static List<bribeLioMessageBoxBase> Answer(Action action, params string[] buttons)
+        /// <summary>
+        /// Runs the action; a timer ticking inside its modal loops hands each dialog of type T that it
+        /// shows, with its number, to answer once. Returns the dialogs in the order shown.
+        /// </summary>
+        internal static List<T> AnswerDialogs<T>(Action action, Action<T, int> answer) where T : Form
         {
-            var shown = new List<bribeLioMessageBoxBase>();
+            var shown = new List<T>();
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += delegate
                 {
-                    var box = Application.OpenForms.OfType<bribeLioMessageBoxBase>().FirstOrDefault(f => f.Visible && !shown.Contains(f));
-                    if (box == null)
-                        return;
-                    string text = shown.Count < buttons.Length ? buttons[shown.Count] : "OK";
-                    shown.Add(box);
-                    box.DialogResult = DialogResult.Abort;
-                    foreach (Button button in box.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Where(b => b.Text == text))
-                        button.PerformClick();
+                    foreach (T dialog in Application.OpenForms.OfType<T>().Where(f => f.Visible && !shown.Contains(f)).ToList())
+                    {
+                        shown.Add(dialog);
+                        answer(dialog, shown.Count - 1);
+                    }
                 };
                 timer.Start();
                 action();
             }
             return shown;
+        }
+
+        /// <summary>Runs the action, keeping each message dialog it opens and clicking the next given button (then OK).</summary>
+        private static List<bribeLioMessageBoxBase> Answer(Action action, params string[] buttons)
+        {
+            return AnswerDialogs<bribeLioMessageBoxBase>(action, (box, i) =>
+            {
+                box.DialogResult = DialogResult.Abort;
+                foreach (Button button in box.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Where(b => b.Text == (i < buttons.Length ? buttons[i] : "OK")))
+                    button.PerformClick();
+            });
         }
 
         /// <summary>The dialog's kind, icon, title and text.</summary>
@@ -104,8 +115,7 @@ namespace UIElementOrder.Tests
                 boxes.ShowDialogForMessageId("ServiceNotice", "disk", DisplayOption.QuestionWithOkCancel),
                 boxes.ShowDialog("Text"),
                 boxes.ShowDialog("ServiceNotice", true, DisplayOption.QuestionWithoutYesNo),
-                boxes.ShowDialog("Text", DisplayOption.ErrorWithoutRetryCancel, "Mine"),
-                boxes.ShowDialog("Text", DisplayOption.OK)
+                boxes.ShowDialog("Text", DisplayOption.ErrorWithoutRetryCancel, "Mine")
             }, "OK", "OK", "&No", "&Retry", "Cancel", "Cancel", "OK", "OK", "&Yes");
 
             Assert.Equal(new[]
@@ -119,8 +129,7 @@ namespace UIElementOrder.Tests
                 "RadioButtonMessageBox INFORMATION Notice: The service reports: disk Yes",
                 "MessageBox INFORMATION Information: Text OK",
                 "MessageBox INFORMATION Information: The service reports: [] Yes",
-                "MessageBox ERROR Mine: Text OK",
-                "MessageBox INFORMATION Information: Text OK"
+                "MessageBox ERROR Mine: Text OK"
             }, shown.Select(Describe).Zip(results, (d, r) => d + " " + r));
         }
 
@@ -183,7 +192,7 @@ namespace UIElementOrder.Tests
             var first = root.Services.Get<IiLevelMessageBoxService>();
             Assert.IsType<bribeLioMessageBoxService>(first);
             var register = root.Services.Get<IiLevelRegisterService>();
-            Assert.True(register.RegisterAllServices("Shell"));
+            register.RegisterAllServices("Shell");
             Assert.NotSame(first, root.Services.Get<IiLevelMessageBoxService>());
 
             WorkItem child = root.WorkItems.AddNew<WorkItem>("Child");

@@ -144,17 +144,8 @@ namespace UIElementOrder.Tests
             };
             FieldInfo validated = typeof(CutConfigService).GetField("isvalidateConfig", BindingFlags.NonPublic | BindingFlags.Static);
             int listed = 0;
-            using (Timer timer = new Timer { Interval = 50 })
+            ServiceTests.AnswerDialogs<frmValidateResults>(delegate
             {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (frmValidateResults form in Application.OpenForms.OfType<frmValidateResults>().ToArray())
-                    {
-                        listed += form.Controls.OfType<ListBox>().Single().Items.Count;
-                        form.DialogResult = DialogResult.OK;
-                    }
-                };
-                timer.Start();
                 // Good values are kept; bad ones are listed in the dialog and reset, then reset with the dialog turned off.
                 for (int pass = 0; pass < 3; pass++)
                 {
@@ -173,7 +164,11 @@ namespace UIElementOrder.Tests
                     Assert.Equal(pass == 0 ? "HOLE" : "CART,PLOT", Stored("LabelPriority"));
                     Assert.Equal(pass == 0 ? 0 : 15, listed);
                 }
-            }
+            }, (form, i) =>
+            {
+                listed += form.Controls.OfType<ListBox>().Single().Items.Count;
+                form.DialogResult = DialogResult.OK;
+            });
             Assert.Equal(30, ConfigValidator.InvalidConfigList.Count);
             Assert.Equal("Key: 'LabelFontSize'     Config Value: '73'     Replaced with Default Value: '10'", ConfigValidator.InvalidConfigList[0]);
         }

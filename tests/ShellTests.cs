@@ -89,7 +89,7 @@ namespace UIElementOrder.Tests
             shell.AddMenuItemToContextMenu(menu, "Export", "ExportCsv", "PDF", "");
             Assert.Equal("PDF", export.MenuItems[1].Text);
             shell.RemoveContextMenuItem(menu, "ExportCsv");
-            Assert.Equal(0, export.MenuItems.Count);
+            Assert.Empty(export.MenuItems);
 
             Command refresh = app.RootWorkItem.Commands["RefreshTracking"];
             refresh.Status = CommandStatus.Disabled;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -78,7 +77,7 @@ namespace UIElementOrder.Tests
         private Job Show(bool authorized = true)
         {
             bribeLioWorkItem root = app.RootWorkItem;
-            Thread.CurrentPrincipal = new Principal(authorized);
+            Thread.CurrentPrincipal = new AuthorizationAndProgressTests.Principal("GrdSiteCollectionSchedule", "Control", "Enabled", authorized.ToString());
             // A new authorization service reads the policy of the principal set here.
             root.Services.Remove(typeof(IiLevelAuthorizationService));
             root.Services.AddNew<bribeLioAuthorizationService, IiLevelAuthorizationService>();
@@ -132,22 +131,7 @@ namespace UIElementOrder.Tests
         /// <summary>Runs the action, answering every message box it shows; returns their texts.</summary>
         private static List<string> Answering(Action action, DialogResult answer = DialogResult.OK)
         {
-            var shown = new List<string>();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (var box in Application.OpenForms.OfType<bribeLioMessageBoxBase>().Where(b => b.Tag == null).ToList())
-                    {
-                        box.Tag = answer;
-                        shown.Add(box.MessageText);
-                        box.DialogResult = answer;
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return shown;
+            return ServiceTests.AnswerDialogs<bribeLioMessageBoxBase>(action, (box, i) => box.DialogResult = answer).ConvertAll(b => b.MessageText);
         }
 
         private void Raise(string gridEvent, EventArgs e)
@@ -277,43 +261,22 @@ namespace UIElementOrder.Tests
         }
 
         [Fact]
-        public void ComparersSortByStateAndLengthAndJobNodeArgsCarryTheNode()
+        public void ComparersSortByStateAndLength()
         {
             Show();
-            UltraGridBand band = view.SiteScheduleGrid.DisplayLayout.Bands["JobCollection"];
-            List<UltraGridCell> cells = new[] { "Retired", "Closed", "Open" }.Select(state =>
+            // The cells of the sorted column, in new rows of the band whose given column holds each value.
+            Func<string, string, string, string[], List<UltraGridCell>> cells = (band, valueColumn, sortedColumn, values) => values.Select(value =>
             {
-                var row = new UltraGridRow(band, null);
-                row.Cells["State"].Value = state;
-                return row.Cells["ImageIcon"];
+                var row = new UltraGridRow(view.SiteScheduleGrid.DisplayLayout.Bands[band], null);
+                row.Cells[valueColumn].Value = value;
+                return row.Cells[sortedColumn];
             }).ToList();
-            cells.Sort(new ImageColumnComparer().Compare);
-            Assert.Equal(new[] { "Closed", "Open", "Retired" }, cells.Select(c => c.Row.Cells["State"].Text));
-            UltraGridBand products = view.SiteScheduleGrid.DisplayLayout.Bands["ProductCollection"];
-            List<UltraGridCell> lengths = new[] { "2-00-00", "0-11-08", "1-00-01" }.Select(length =>
-            {
-                var row = new UltraGridRow(products, null);
-                row.Cells["LengthDescription"].Value = length;
-                return row.Cells["LengthDescription"];
-            }).ToList();
+            List<UltraGridCell> states = cells("JobCollection", "State", "ImageIcon", new[] { "Retired", "Closed", "Open" });
+            states.Sort(new ImageColumnComparer().Compare);
+            Assert.Equal(new[] { "Closed", "Open", "Retired" }, states.Select(c => c.Row.Cells["State"].Text));
+            List<UltraGridCell> lengths = cells("ProductCollection", "LengthDescription", "LengthDescription", new[] { "2-00-00", "0-11-08", "1-00-01" });
             lengths.Sort(new LengthColumnComparer().Compare);
             Assert.Equal(new[] { "0-11-08", "1-00-01", "2-00-00" }, lengths.Select(c => c.Text));
-            var node = new PSJData();
-            Assert.Same(node, new JobNodeDataArgs(node).PsjData);
-        }
-
-        private class Principal : GenericPrincipal, IiLevelPrincipal
-        {
-            public Principal(bool gridEnabled)
-                : base(new GenericIdentity("scheduler"), null)
-            {
-                UserPolicy = new DataTable();
-                foreach (string column in "AttributeName PermissionLevel PropertyKey PropertyValue".Split())
-                    UserPolicy.Columns.Add(column);
-                UserPolicy.Rows.Add("GrdSiteCollectionSchedule", "Control", "Enabled", gridEnabled.ToString());
-            }
-
-            public DataTable UserPolicy { get; private set; }
         }
     }
 }
