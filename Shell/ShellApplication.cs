@@ -62,7 +62,7 @@ namespace UIElementOrder.Shell
 
             root.UpdateStatusOnLoadingScreen("Modules");
             string catalog = new ProfileCatalogModuleInfoStore().GetModuleListXml();
-            IModuleInfo[] modules = Array.FindAll(new SolutionProfileParser().Parse(catalog), m => root.AuthZService.IsModuleAuthorised(Assembly.LoadFrom(m.AssemblyFile)));
+            IModuleInfo[] modules = Array.FindAll(new SolutionProfileParser().Parse(catalog), delegate(IModuleInfo m) { return root.AuthZService.IsModuleAuthorised(Assembly.LoadFrom(m.AssemblyFile)); });
             root.Services.AddNew<ModuleLoaderService>().Load(root, modules);
             progressBarService.CloseLoadingScreen(root.LoadingScreenId);
             if (loadingScreen != null)

@@ -90,7 +90,7 @@ namespace MimeRia.Infrastructure.Interface.BusinessEntities
         public JobProcessCollection FindBy(string propertyName, object value)
         {
             JobProcessCollection found = new JobProcessCollection();
-            found.AddRange(FindAll(p => Equals(typeof(JobProcess).GetProperty(propertyName).GetValue(p, null), value)));
+            found.AddRange(FindAll(delegate(JobProcess p) { return Equals(typeof(JobProcess).GetProperty(propertyName).GetValue(p, null), value); }));
             return found;
         }
     }

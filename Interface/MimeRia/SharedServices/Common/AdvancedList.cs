@@ -16,7 +16,7 @@ namespace MimeRia.Infrastructure.bribeLioSharedServices.Common
         /// <summary>How many items equal the text, ignoring case.</summary>
         public int GetCount(string item)
         {
-            return FindAll(i => string.Equals(i, item, StringComparison.OrdinalIgnoreCase)).Count;
+            return FindAll(delegate(string i) { return string.Equals(i, item, StringComparison.OrdinalIgnoreCase); }).Count;
         }
     }
 }
