@@ -82,16 +82,16 @@ namespace UIElementOrder.Tests
                 "O'Brien", "Control", "Enabled", "true",
                 "Save", "Control", "Visible", "true", "Save", "Control", "Enabled", "false",
                 "Reports", "Module", "Load", "true");
+            Assert.True(authorization.IsOperationAuthorized("Nothing"));
             Assert.True(authorization.IsControlAuthorized("Grid"));
             Assert.True(authorization.HasBasicPermission());
             Assert.True(authorization.IsControlAuthorized("O'Brien"));
             Assert.False(authorization.IsControlAuthorized("Other"));
             Assert.False(authorization.IsOperationAuthorized("Save"));
             Assert.False(authorization.IsOperationAuthorized("Grid"));
-            Assert.True(authorization.IsOperationAuthorized("Nothing"));
             authorization = SignIn("LoginModule", "Module", "Load", "true", "AdministrativeTools", "Control", "Enabled", "false");
-            Assert.False(authorization.IsControlAuthorized("LoginModule"));
             Assert.False(authorization.HasBasicPermission());
+            Assert.False(authorization.IsControlAuthorized("LoginModule"));
         }
 
         [Fact]
@@ -103,8 +103,8 @@ namespace UIElementOrder.Tests
             PolicyView view = new PolicyView();
             parent.Controls.Add(view);
             ToolStripButton print = new ToolStripButton { Name = "Print" };
-            authorization.ApplyUserPolicy(parent);
             authorization.ApplyUserPolicy(print);
+            authorization.ApplyUserPolicy(parent);
             Assert.False(view.Save.Enabled);
             Assert.False(print.Available);
             ApplicationException e = Assert.Throws<ApplicationException>(() => authorization.ApplyUserPolicy(new BadView()));

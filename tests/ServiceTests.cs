@@ -7,6 +7,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
+using System.Reflection;
 using System.Security.Policy;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
@@ -36,6 +37,16 @@ namespace UIElementOrder.Tests
         private class GroupEditor : UserControl
         {
             [EntityMapper("Title")] internal UltraTextEditor txtTitle = new UltraTextEditor { Name = "txtTitle" };
+        }
+
+        private class Job
+        {
+            public object JobGroup { get; set; }
+        }
+
+        private class JobEditor : UserControl
+        {
+            [EntityMapper("JobGroup")] internal UltraComboEditor cboGroup = new UltraComboEditor { Name = "cboGroup" };
         }
 
         private static T Service<T>()
@@ -80,12 +91,16 @@ namespace UIElementOrder.Tests
             return shown;
         }
 
-        /// <summary>Runs the action, keeping each message dialog it opens and clicking the next given button (then OK).</summary>
+        /// <summary>
+        /// Runs the action, keeping each message dialog it opens, described in its Tag, and clicking the next given button
+        /// (then OK).
+        /// </summary>
         private static List<bribeLioMessageBoxBase> Answer(Action action, params string[] buttons)
         {
             return AnswerDialogs<bribeLioMessageBoxBase>(action, (box, i) =>
             {
                 box.DialogResult = DialogResult.Abort;
+                box.Tag = Describe(box);
                 foreach (Button button in box.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Where(b => b.Text == (i < buttons.Length ? buttons[i] : "OK")))
                     button.PerformClick();
             });
@@ -116,7 +131,7 @@ namespace UIElementOrder.Tests
                 boxes.ShowDialog("Text"),
                 boxes.ShowDialog("ServiceNotice", true, DisplayOption.QuestionWithoutYesNo),
                 boxes.ShowDialog("Text", DisplayOption.ErrorWithoutRetryCancel, "Mine")
-            }, "OK", "OK", "&No", "&Retry", "Cancel", "Cancel", "OK", "OK", "&Yes");
+            }, "OK", "OK", "&No", "&Retry", "Cancel", "Cancel", "OK", "OK");
 
             Assert.Equal(new[]
             {
@@ -128,15 +143,20 @@ namespace UIElementOrder.Tests
                 "AlertBox exclam Information: The service reports: [] Cancel",
                 "RadioButtonMessageBox INFORMATION Notice: The service reports: disk Yes",
                 "MessageBox INFORMATION Information: Text OK",
-                "MessageBox INFORMATION Information: The service reports: [] Yes",
+                "MessageBox INFORMATION Information: The service reports: [] OK",
                 "MessageBox ERROR Mine: Text OK"
-            }, shown.Select(Describe).Zip(results, (d, r) => d + " " + r));
+            }, shown.Select(b => b.Tag).Zip(results, (d, r) => d + " " + r));
         }
 
         [Fact]
         public void ValidationByRuleIdAndType()
         {
-            var validator = Service<IiLevelValidationService>();
+            bribeLioWorkItem root = ShellApplication.Compose().RootWorkItem;
+            var validator = root.Services.Get<IiLevelValidationService>();
+            // A String and an Int rule with patterns: text must match, and an Int must be a number too.
+            var rules = ((ValidationRules)root.Services.Get<IiLevelConfigService>().GetConfig<ValidationRules>()).ValidationCollection;
+            rules.Add(new Validation { ID = "CodeRule", ValidationType = "String", RegularExpression = "^[A-Z]+$", MessageID = "WrongFormat", DisplayOption = "Information" });
+            rules.Add(new Validation { ID = "CountRule", ValidationType = "Int", RegularExpression = @"^\d*$", MessageID = "NotAWholeNumber", DisplayOption = "Information" });
             Func<string, string, ValidationType, bool[]> check = (good, bad, type) => new[] { validator.Validate(good, type, "X"), validator.Validate(bad, type, "X") };
             DialogResult result = DialogResult.None;
             bool[][] passed = null;
@@ -147,13 +167,15 @@ namespace UIElementOrder.Tests
                 check("AB-123", "ab-123", ValidationType.RegEx), check("1.25", "1.", ValidationType.ConfigRegEx), check("2147483647", "3000000000", ValidationType.Int),
                 new[] { validator.Validate("Y", "YesNoRule", "X"), validator.Validate("1.5", "YesNoRule", "X") },
                 new[] { validator.Validate(new UltraTextEditor { Text = "7" }, ValidationType.Int, "X"), validator.Validate(new object(), ValidationType.Int, "X") },
+                new[] { validator.Validate("ABC", "CodeRule", "X"), validator.Validate("abc", "CodeRule", "X") },
+                new[] { validator.Validate("12", "CountRule", "X"), validator.Validate("", "CountRule", "X") },
                 new[] { validator.Validate("5", ValidationType.Default, "X"), false }
             });
 
             Assert.All(passed, p => Assert.Equal(new[] { true, false }, p));
             Assert.Equal(new[] { "X must be a whole number.", "X must be a number.", "X must not be blank.", "X must not be zero.",
                 "X is not in the expected format.", "X is not in the expected format.", "Action failed. X quantity cannot exceed the limit 2147483647",
-                "X is not in the expected format." }, shown.Select(b => b.MessageText));
+                "X is not in the expected format.", "X is not in the expected format.", "X must be a whole number." }, shown.Select(b => b.MessageText));
             Assert.All(shown, b => Assert.Equal("Validation", b.Text));
             Assert.Equal(DialogResult.OK, result);
         }
@@ -224,7 +246,7 @@ namespace UIElementOrder.Tests
             var ann = new Group { Name = "A", Title = "Ann" };
             var bob = new Group { Name = "B" };
             Assert.Same(bob, bribeLioUtility.FindObject<Group>("Name", "B", new[] { ann, bob }));
-            Assert.True(bribeLioUtility.IsEqual(bob, new Group { Name = "B", Title = "Bob" }));
+            Assert.True(bribeLioUtility.IsEqual(bob, new Group { Name = "B" }));
             Assert.False(bribeLioUtility.IsEqual(ann, new Group { Name = "A" }));
 
             Assert.Equal(new[] { "Dark grey" }, bribeLioUtility.GetEnumDescAsCollection(typeof(Shade)).Cast<string>());
@@ -239,6 +261,19 @@ namespace UIElementOrder.Tests
             editor.txtTitle.Text = "Cy";
             bribeLioUtility.PopulateObjectFromControl(bob, editor.txtTitle);
             Assert.Equal("Cy", bob.Title);
+            var jobEditor = new JobEditor();
+            jobEditor.Controls.Add(jobEditor.cboGroup);
+            var cutJob = new Job { JobGroup = "Old" };
+            bribeLioUtility.PopulateObjectFromControl(cutJob, jobEditor.cboGroup);
+            Assert.Null(cutJob.JobGroup);
+
+            // Copying again overwrites the files already in the assembly's folder.
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            File.Copy(Application.StartupPath + "/SignIn.dll", folder + "/SignIn.dll");
+            Assembly copy = Assembly.LoadFile(folder + "/SignIn.dll");
+            bribeLioUtility.CopyFilesToAssemblyDir(copy, "UserPolicy.xml", "Missing.xml");
+            bribeLioUtility.CopyFilesToAssemblyDir(copy, "UserPolicy.xml");
+            Assert.Equal(File.ReadAllText(Application.StartupPath + "/UserPolicy.xml"), File.ReadAllText(folder + "/UserPolicy.xml"));
 
             try
             {
@@ -258,8 +293,8 @@ namespace UIElementOrder.Tests
             Assert.Equal(new Size(40, 30), bribeLioUtility.GetBitmap(text).Size);
 
             DataTable table = bribeLioUtility.CreateDataTable("PlotLabel", "HashCode", "Operation", "Station", "Qty", "LengthForSort");
-            table.Rows.Add("P1", "h1", "Cut", "S1", "2", "30");
-            table.Rows.Add("P2", "h2", "Cut", "S1", "3", "30");
+            table.Rows.Add("P1", "h1", "Cut", null, "2", "30");
+            table.Rows.Add("P2", "h2", "Cut", null, "3", "30");
             table.Rows.Add("P1", "h3", "Mark", "S2", "1", "10");
             var labels = new ArrayList { "P1", "P2" };
             Assert.Equal(new[] { "h3", "h1", "h2" }, bribeLioUtility.DistinctRows(table, labels).Rows.Cast<DataRow>().Select(r => r["HashCode"]));

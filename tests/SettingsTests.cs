@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
+using MimeRia.Infrastructure.bribeLioSharedServices.SFT;
 using MimeRia.Infrastructure.Interface.BusinessEntities;
 using MimeRia.Infrastructure.Interface.Constants;
 using MimeRia.Infrastructure.Interface.Services;
@@ -126,9 +127,15 @@ namespace UIElementOrder.Tests
             Assert.Empty(service.GetConfigChanges());
             Assert.Equal(Application.StartupPath + "\\SolteLio3.2.Settings.Config", service.NewPath());
 
+            // A stored null is saved as it is; values set through the property replace the cached ones.
             imported.Add(new ConfigValueNew { Key = "CutProcess" });
             service.SetImportedConfigValues(imported);
-            Assert.StartsWith("Save Failed: ", service.SaveAllConfigs().Message);
+            Assert.True(service.SaveAllConfigs().Result);
+            service.CurrentConfigValues = new ConfigValues { new ConfigValueNew { Key = "ShipProcess", Value = "SHIP2" } };
+            Assert.True(service.SaveAllConfigs().Result);
+            Assert.Equal("SHIP2", Stored("ShipProcess"));
+            using (File.Open(Store, FileMode.Open, FileAccess.Read, FileShare.None))
+                Assert.StartsWith("Save Failed: ", service.SaveDefaultConfigs(new ArrayList { "CutProcess" }).Message);
         }
 
         [Fact]
@@ -147,10 +154,11 @@ namespace UIElementOrder.Tests
             ServiceTests.AnswerDialogs<frmValidateResults>(delegate
             {
                 // Good values are kept; bad ones are listed in the dialog and reset, then reset with the dialog turned off.
+                // A good LabelPriority is kept beside bad values; a bad one is reset with them.
                 for (int pass = 0; pass < 3; pass++)
                 {
                     string[] values = checks.SelectMany(c => new[] { c.Split('|')[0], c.Split('|')[pass == 0 ? 1 : 2] }).ToArray();
-                    new ConfigPersistenceManager().SetCurrentUserConfig(Flat(values.Concat(new[] { "LabelPriority", "HOLE" }).ToArray()));
+                    new ConfigPersistenceManager().SetCurrentUserConfig(Flat(values.Concat(new[] { "LabelPriority", pass == 2 ? "HOLE,NONE" : "HOLE" }).ToArray()));
                     if (pass == 2)
                         ConfigValidator.SetFormToNotShow();
                     validated.SetValue(null, false);
@@ -161,7 +169,7 @@ namespace UIElementOrder.Tests
                         Assert.Equal(expected, service.GetConfigValue(values[2 * i]).NewValue);
                         Assert.Equal(expected, Stored(values[2 * i]));
                     }
-                    Assert.Equal(pass == 0 ? "HOLE" : "CART,PLOT", Stored("LabelPriority"));
+                    Assert.Equal(pass == 2 ? "CART,PLOT" : "HOLE", Stored("LabelPriority"));
                     Assert.Equal(pass == 0 ? 0 : 15, listed);
                 }
             }, (form, i) =>
@@ -169,7 +177,7 @@ namespace UIElementOrder.Tests
                 listed += form.Controls.OfType<ListBox>().Single().Items.Count;
                 form.DialogResult = DialogResult.OK;
             });
-            Assert.Equal(30, ConfigValidator.InvalidConfigList.Count);
+            Assert.Equal(31, ConfigValidator.InvalidConfigList.Count);
             Assert.Equal("Key: 'LabelFontSize'     Config Value: '73'     Replaced with Default Value: '10'", ConfigValidator.InvalidConfigList[0]);
         }
 
@@ -217,6 +225,23 @@ namespace UIElementOrder.Tests
         {
             Service();
             ConfigValueFacade facade = ConfigValueFacade.GetInstance();
+            Assert.Equal("", facade.Validate());
+            Assert.True(facade.SetConfigValue("LabelFontSize", "12"));
+            Assert.Equal("12", facade.GetConfigValue("LabelFontSize").Value);
+
+            // A definition whose default holds markup characters gives well-formed defaults.
+            SFTPrototype url = new SFTPrototype("ReportUrl", "http://reports/?job=1&run=<2>", "Root|Report|Url");
+            Configs.ISFT.Add(url);
+            try
+            {
+                Assert.Equal(url.Tag, ConfigUtil.GetDefaultConfig().SelectSingleNode("//ConfigValue[Key='ReportUrl']/Value").InnerText);
+                Assert.True(facade.LoadConfig());
+                Assert.Equal(url.Tag, facade.GetConfigValue("ReportUrl").Value);
+            }
+            finally
+            {
+                Configs.ISFT.Remove(url);
+            }
             ConfigValue label = new ConfigValue { Key = "Label" };
             ConfigValue priority = new ConfigValue { Key = "Priority", ValueType = "Str", Description = "d" };
             ConfigValue size = new ConfigValue { Key = "FontSize", ValueType = "Int32", Value = "big", Description = "d" };
@@ -247,9 +272,13 @@ namespace UIElementOrder.Tests
 
             // The saved tree loads again, in this process and in a new composition, with every key of the defaults.
             facade.SetConfigValue("Root|Label|Priority", "HOLE");
+            ConfigValue job = new ConfigValue { Key = "Job" }, run = new ConfigValue { Key = "ProductionRunName", Value = "R&D <1>" };
+            facade.AddConfigValue(ref job, facade.RootConfigValue);
+            facade.AddConfigValue(ref run, job);
             facade.SaveConfig();
             Assert.True(facade.LoadConfig());
             Assert.Equal("HOLE", Stored("LabelPriority"));
+            Assert.Equal("R&D <1>", Stored("ProductionRunName"));
             ICutConfigService service = Service();
             Assert.Equal("HOLE", service.GetConfigValue("LabelPriority").NewValue);
             Assert.Equal(16, service.GetAllConfigs().Count);

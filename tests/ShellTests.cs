@@ -43,6 +43,10 @@ namespace UIElementOrder.Tests
             IiLevelShellService shell = app.RootWorkItem.Services.Get<IiLevelShellService>();
             shell.BuildAllMenus("JobManager");
             shell.BuildToolBar("Tracking");
+            // Items added once the build is over.
+            Assert.Same(shell.AddMenuItem("JobsMenu", "Archive", "", Keys.None), ((ToolStripMenuItem)app.Form.MainMenu.Items["JobsMenu"]).DropDownItems["Archive"]);
+            shell.AddToolbarItem("Export", "Export", "", "Export jobs", "MainToolBar", "RefreshTracking", false);
+            Assert.Equal("Export jobs", Tool(app, "Export").ToolTipText);
             ToolStripMenuItem jobs = (ToolStripMenuItem)app.Form.MainMenu.Items["JobsMenu"];
             ToolStripItem dummy = jobs.DropDownItems["Dummy"];
             UltraExplorerBarGroup[] groups = app.Form.LeftWorkspace.Groups.Cast<UltraExplorerBarGroup>().ToArray();

@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Text;
 using System.Collections;
+using System.Security;
 
 using MimeRia.Infrastructure.Interface.BusinessEntities;
 using MimeRia.Infrastructure.Interface.Constants;
@@ -144,11 +145,11 @@ namespace MimeRia.Infrastructure.Library {
 					}
 					else if (File.Exists(OptifabSettingConfig()) == true)
 					{
-						StreamReader streamReader = new StreamReader(OptifabSettingConfig());
-						// Legacy file path: the tree is deserialized and then written back by
-						// SaveConfig, which also overwrites defaultXml with the tree's entries.
-						RootConfigValue = (ConfigValue)this._xmlSerializer.Deserialize(streamReader);
-						streamReader.Close();
+						using (StreamReader streamReader = new StreamReader(OptifabSettingConfig())) {
+							// Legacy file path: the tree is deserialized and then written back by
+							// SaveConfig, which also overwrites defaultXml with the tree's entries.
+							RootConfigValue = (ConfigValue)this._xmlSerializer.Deserialize(streamReader);
+						}
 
 						// Save new file
 						SaveConfig();
@@ -245,12 +246,11 @@ namespace MimeRia.Infrastructure.Library {
 				defaultXml.Append("<ConfigValue>\n");
 
 				SFTPrototype sftprototype = (SFTPrototype)ie.Current;
-				// Name and Tag are appended unescaped; a value containing "<" or "&" makes the XML
-				// fail to parse.
-				defaultXml.Append("<Key>" + sftprototype.Name + "</Key>\n");
-				defaultXml.Append("<Value>" + sftprototype.Tag + "</Value>\n");
+				// Name and Tag are escaped, so a value containing "<" or "&" stays text.
+				defaultXml.Append("<Key>" + SecurityElement.Escape(sftprototype.Name) + "</Key>\n");
+				defaultXml.Append("<Value>" + SecurityElement.Escape(Convert.ToString(sftprototype.Tag)) + "</Value>\n");
 				// Value and DefaultValue both start as the prototype's Tag.
-				defaultXml.Append("<DefaultValue>" + sftprototype.Tag + "</DefaultValue>\n");
+				defaultXml.Append("<DefaultValue>" + SecurityElement.Escape(Convert.ToString(sftprototype.Tag)) + "</DefaultValue>\n");
 
 				defaultXml.Append("</ConfigValue>\n");
 			}
@@ -274,7 +274,7 @@ namespace MimeRia.Infrastructure.Library {
 					// with no match the entry has no Key element.
 					if (sftprototype.Description == configValue.FullPathKey)
 					{
-						defaultXml.Append("<Key>" + sftprototype.Name + "</Key>\n");
+						defaultXml.Append("<Key>" + SecurityElement.Escape(sftprototype.Name) + "</Key>\n");
 					} // END if description
 				} // END while enumerator
 
@@ -288,8 +288,8 @@ namespace MimeRia.Infrastructure.Library {
 				}
 
 
-				defaultXml.Append("<Value>" + configValue.Value + "</Value>\n");
-				defaultXml.Append("<DefaultValue>" + configValue.DefaultValue + "</DefaultValue>\n");
+				defaultXml.Append("<Value>" + SecurityElement.Escape(configValue.Value) + "</Value>\n");
+				defaultXml.Append("<DefaultValue>" + SecurityElement.Escape(configValue.DefaultValue) + "</DefaultValue>\n");
 
 				defaultXml.Append("</ConfigValue>\n");
 
@@ -308,9 +308,9 @@ namespace MimeRia.Infrastructure.Library {
 			try {
 				// The tree goes to the local file before the store, so a failure in the store
 				// write still leaves the file updated.
-				StreamWriter sw = new StreamWriter( OptifabSettingConfig() );
-				_xmlSerializer.Serialize(sw, RootConfigValue);
-				sw.Close();
+				using (StreamWriter sw = new StreamWriter( OptifabSettingConfig() )) {
+					_xmlSerializer.Serialize(sw, RootConfigValue);
+				}
 
 				// Reset because SaveConfigXml appends.
 				defaultXml = new StringBuilder();
@@ -364,11 +364,11 @@ namespace MimeRia.Infrastructure.Library {
 				IEnumerator ie = Configs.ISFT.Enumerator();
 				while (ie.MoveNext()) {
 					SFTPrototype sftprototype = (SFTPrototype)ie.Current;
-					// The tree node at the definition's path; a path not in the tree gives an empty
-					// ConfigValue.
+					// The tree node at the definition's path; a definition not in the tree has no type
+					// or description to check and is skipped.
 					ConfigValue cv = GetConfigValueNoCheck(sftprototype.Description);
 					if (cv == null) {
-						cv = new ConfigValue();
+						continue;
 					}
 
 					// Entries with children or ExternalChildren are groups and are skipped.
@@ -493,11 +493,19 @@ namespace MimeRia.Infrastructure.Library {
 			if (key.Length.Equals(0))
 				return false;
 
-			// Searches the RootConfigValue tree, not NewRootConfigValue; a hit changes only the
-			// tree.
+			// The flat list, which GetConfigValue reads, takes the value under its key; the
+			// RootConfigValue tree takes it at its path.
+			bool found = false;
+			foreach (ConfigValueNew newconfigValue in NewRootConfigValue) {
+				if (newconfigValue.Key == key) {
+					newconfigValue.Value = value;
+					found = true;
+				}
+			}
+
 			ConfigValue cv = GetConfigValueRecursive(key, ref RootConfigValue);
 			if (cv == null)
-				return false;
+				return found;
 
 			cv.Value = value;
 

@@ -44,6 +44,7 @@ namespace MimeRia.Infrastructure.Library
 
             // schemaUri is the target namespace the schema is registered under.
             settings.Schemas.Add(schemaUri, schemaReader);
+            schemaReader.Close();
             xsdStream.Dispose();
 
             StringReader xmlTextReader = new StringReader(xml);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Collections;
+using System.Security;
 using System.Text;
 using MimeRia.Infrastructure.Interface.Constants;
 using MimeRia.Infrastructure.bribeLioSharedServices.SFT;
@@ -56,8 +57,7 @@ namespace MimeRia.Infrastructure.Library.Helper
         // This is to populate new config which will be used as destination
         public static XmlDataDocument GetDefaultConfig()
         {
-            // Builds the same XML as the facade's PopulateDefaults, with no escaping of Name or
-            // Tag.
+            // Builds the same XML as the facade's PopulateDefaults, with Name and Tag escaped.
             StringBuilder defaultXml = new StringBuilder();
             defaultXml.Append("<ConfigValues>\n");
 
@@ -68,9 +68,9 @@ namespace MimeRia.Infrastructure.Library.Helper
                 defaultXml.Append("<ConfigValue>\n");
 
                 SFTPrototype sftprototype = (SFTPrototype)ie.Current;
-                defaultXml.Append("<Key>" + sftprototype.Name + "</Key>\n");
-                defaultXml.Append("<Value>" + sftprototype.Tag + "</Value>\n");
-                defaultXml.Append("<DefaultValue>" + sftprototype.Tag + "</DefaultValue>\n");
+                defaultXml.Append("<Key>" + SecurityElement.Escape(sftprototype.Name) + "</Key>\n");
+                defaultXml.Append("<Value>" + SecurityElement.Escape(Convert.ToString(sftprototype.Tag)) + "</Value>\n");
+                defaultXml.Append("<DefaultValue>" + SecurityElement.Escape(Convert.ToString(sftprototype.Tag)) + "</DefaultValue>\n");
 
                 defaultXml.Append("</ConfigValue>\n");
             }

@@ -175,18 +175,21 @@ namespace MimeRia.Infrastructure.Library.Helper
                 }
             }
 
-            // This key is always added before the count test, so a count above one means at least
-            // one invalid key was appended. For example, one bad key gives a count of two.
-            appendedkeysList.Add("LabelPriority");
+            // LabelPriority has no row in the validation table: its own check runs here, and an
+            // invalid value is listed and reset like the others.
+            MimeRia.Infrastructure.Interface.BusinessEntities.CutConfigValue labelPriority = configService.GetConfigValue("LabelPriority");
+            if (labelPriority != null && !LabelPriorityValidation(labelPriority.NewValue))
+            {
+                AppendList(labelPriority.NewName, labelPriority.NewValue, labelPriority.NewDefaultValue);
+            }
             if (configService.GetConfigChanges().Count > 0)
             {
                 // Pending changes are mixed into the same list as the invalid-value lines, so the
                 // results dialog shows both.
                 invalidconfiglist.AddRange(configService.GetConfigChanges());
             }
-            // The check keys on the count, not on the contents; LabelPriority is always in the
-            // list and is therefore always passed to SaveDefaultConfigs.
-            if ((appendedkeysList != null && appendedkeysList.Count > 1) || configService.GetConfigChanges().Count > 0)
+            // Any invalid key, or any pending change, shows the results and saves the defaults.
+            if ((appendedkeysList != null && appendedkeysList.Count > 0) || configService.GetConfigChanges().Count > 0)
             {
                 // The dialog is modal and runs before the save, so defaults are written only after
                 // the user closes it. With SetFormToNotShow in effect, the save happens without

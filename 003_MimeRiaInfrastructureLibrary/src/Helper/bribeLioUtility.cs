@@ -222,12 +222,11 @@ namespace MimeRia.Infrastructure.Library.Helper
 
                 foreach (PropertyInfo pInfo in pInfoCollection)
                 {
-                    // Properties that are null on obj1 or carry the IgnoreEqual attribute are
-                    // skipped, so the comparison only runs one way, from obj1 to obj2.
-                    if (bribeLioReflectionHelper.GetPropertyValue(obj1, pInfo.Name) != null &&
-                        !bribeLioReflectionHelper.IsAttributeAvailable(pInfo, "IgnoreEqual"))
+                    // Properties that carry the IgnoreEqual attribute are skipped; a null on either
+                    // side equals only a null on the other.
+                    if (!bribeLioReflectionHelper.IsAttributeAvailable(pInfo, "IgnoreEqual"))
                     {
-                        if (!bribeLioReflectionHelper.GetPropertyValue(obj1, pInfo.Name).Equals(bribeLioReflectionHelper.GetPropertyValue(obj2, pInfo.Name)))
+                        if (!object.Equals(bribeLioReflectionHelper.GetPropertyValue(obj1, pInfo.Name), bribeLioReflectionHelper.GetPropertyValue(obj2, pInfo.Name)))
                         {
                             return false;
                         }
@@ -306,11 +305,11 @@ namespace MimeRia.Infrastructure.Library.Helper
             string assemblyDir = Path.GetDirectoryName(assembly.Location);
             foreach (string filename in filenames)
             {
-                // Files missing from the startup folder are skipped. File.Copy without overwrite
-                // throws if the target already exists.
+                // Files missing from the startup folder are skipped. A file already in the
+                // assembly's folder is overwritten.
                 if (File.Exists(tempDir + "\\" + filename))
                 {
-                    File.Copy(tempDir + "\\" + filename, assemblyDir + "\\" + filename);
+                    File.Copy(tempDir + "\\" + filename, assemblyDir + "\\" + filename, true);
                 }
             }
         }
@@ -656,9 +655,11 @@ namespace MimeRia.Infrastructure.Library.Helper
         {
             Bitmap bm = GetBitmap(Text);
             // GetHicon creates a native icon handle, and Icon.FromHandle does not take ownership
-            // of it, so the handle is not freed when the Icon is disposed.
+            // of it, so the handle is not freed when the Icon is disposed. The bitmap is not needed
+            // once the handle exists.
             IntPtr Hicon = bm.GetHicon();
             Icon newIcon = Icon.FromHandle(Hicon);
+            bm.Dispose();
             return newIcon;
         }
         /// <summary>
@@ -671,6 +672,8 @@ namespace MimeRia.Infrastructure.Library.Helper
             Bitmap bm = new Bitmap(strfileName);
             IntPtr Hicon = bm.GetHicon();
             Icon newIcon = Icon.FromHandle(Hicon);
+            // Releases the file.
+            bm.Dispose();
             return newIcon;
         }
         /// <summary>
@@ -705,12 +708,11 @@ namespace MimeRia.Infrastructure.Library.Helper
             if (entityMapper != null && control != null)
             {
                 // For these three keys the selected item's ListObject is stored on the entity, not
-                // the index. Nothing is selected when SelectedIndex is -1, and then the lookup
-                // throws.
+                // the index. Nothing is selected when SelectedIndex is -1, and then null is stored.
                 if (entityMapper.Key == "WorkflowJobType" || entityMapper.Key == "JobGroup" || entityMapper.Key == "JobLocation")
                 {
                     UltraComboEditor comboBox = (UltraComboEditor)control;
-                    value = comboBox.Items[comboBox.SelectedIndex].ListObject;
+                    value = comboBox.SelectedIndex < 0 ? null : comboBox.Items[comboBox.SelectedIndex].ListObject;
                 }
                 else
                     value = bribeLioReflectionHelper.GetPropertyValue(control, GetPropertyName(control));
@@ -977,7 +979,7 @@ namespace MimeRia.Infrastructure.Library.Helper
                     first = false;
                     // Each column is compared as a string against the row's value, with nulls
                     // turned into empty strings through IsNull.
-                    query = query + col.ColumnName + "=IsNull('" + row[col.ColumnName].ToString().Replace("'", "''") + "','')";
+                    query = query + "IsNull(" + col.ColumnName + ",'')='" + row[col.ColumnName].ToString().Replace("'", "''") + "'";
                 }
             }
             return query;

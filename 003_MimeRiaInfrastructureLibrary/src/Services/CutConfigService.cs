@@ -161,8 +161,8 @@ namespace MimeRia.Infrastructure.Library.Services
 						{
 							newConfigValue.Value = cutConfigValue.NewValue;
 							// Booleans are stored lowercase whatever their case, e.g. "TRUE"
-							// becomes "true".
-							if (newConfigValue.Value.ToUpper() == "TRUE" || newConfigValue.Value.ToUpper() == "FALSE")
+							// becomes "true"; a null value is stored as it is.
+							if (newConfigValue.Value != null && (newConfigValue.Value.ToUpper() == "TRUE" || newConfigValue.Value.ToUpper() == "FALSE"))
 							{
 								newConfigValue.Value = newConfigValue.Value.ToLower();
 							}
@@ -205,10 +205,10 @@ namespace MimeRia.Infrastructure.Library.Services
 					// Keys with no definition or no cached entry are skipped.
 					if ((sftConfig != null) && (cutConfigValue != null))
 					{
-						cutConfigValue.NewValue = sftConfig.Tag.ToString();
+						cutConfigValue.NewValue = (sftConfig.Tag == null ? string.Empty : sftConfig.Tag.ToString());
 					}
 				}
-				SaveAllConfigs();
+				result = SaveAllConfigs();
 			}
 			catch (Exception Ex)
 			{
@@ -395,8 +395,8 @@ namespace MimeRia.Infrastructure.Library.Services
         }
 
 		/// <summary>
-		/// Setting this neither clears the cached list nor updates the facade, so cached entries
-		/// keep the previous values until rebuilt.
+		/// Setting this drops the cached list, so lookups and saves use the new values; the facade
+		/// is not updated.
 		/// </summary>
 		public ConfigValues CurrentConfigValues
 		{
@@ -408,6 +408,7 @@ namespace MimeRia.Infrastructure.Library.Services
             set
             {
                 newConfigvalues = value;
+                list = null;
             }
 		}
 

@@ -227,6 +227,7 @@ namespace MimeRia.Infrastructure.Library.Services
             // With no matching rows this returns true. With several rows, the last row alone
             // decides. The value must be exactly "true", with the case matching.
             bool returnVal = true;
+            LoadPolicyTable();
             if (this.policyTable == null) return false;
             DataRow[] rows = policyTable.Select(string.Format(ATTRIBUTE_FILTER, EscapeFilterValue(attributeName)));
             foreach (DataRow row in rows)

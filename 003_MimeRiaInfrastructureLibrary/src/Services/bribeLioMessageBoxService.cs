@@ -145,7 +145,7 @@ namespace MimeRia.Infrastructure.Library.Services
 
                 case DisplayOption.QuestionWithoutYesNo:
                     alertMessageBox = new bribeLioMessageBox();
-                    alertMessageBox.IsYesNo = true;
+                    alertMessageBox.IsYesNo = false;
                     break;
 
                 case DisplayOption.InformationWithoutOK:
@@ -193,8 +193,11 @@ namespace MimeRia.Infrastructure.Library.Services
                   
             }
             alertMessageBox.ShowDialog();
-            // Whatever DialogResult the form set before closing is passed back to the caller.
-            return alertMessageBox.DialogResult;
+            // Whatever DialogResult the form set before closing is passed back to the caller, and
+            // the closed dialog is released.
+            DialogResult result = alertMessageBox.DialogResult;
+            alertMessageBox.Dispose();
+            return result;
         }
 
         /// <summary>

@@ -24,7 +24,8 @@ namespace MimeRia.Infrastructure.Library.Services
         /// </summary>
         Hashtable bgThreads = new Hashtable();
         Hashtable progressbars = new Hashtable();
-        Hashtable loadingForms = new Hashtable();
+        // Written by the loading threads and by the caller's thread.
+        Hashtable loadingForms = Hashtable.Synchronized(new Hashtable());
 
         public Guid GetProgressBar(DoWorkEventHandler handler)
         {

@@ -106,9 +106,12 @@ namespace MimeRia.Infrastructure.Library.Services
             }
             else
             {
-                // The entry is read without a null check, so an unknown ID fails at
-                // workItem.Services below.
+                // An ID of no created work item gives the same exception as an unknown type.
                 workItem = bribelioWorkItem.WorkItems.Get(workItemId);
+                if (workItem == null)
+                {
+                    throw new ApplicationException("ServiceException");
+                }
             }
             // Check if a service of Type t already exists in the workItem
             // An exception will be thrown if we try to Add a service of Type t to a WorkItem which already has such a service

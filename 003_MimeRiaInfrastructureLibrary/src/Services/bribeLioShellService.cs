@@ -84,7 +84,7 @@ namespace MimeRia.Infrastructure.Library.Services
         public void AddGroupToExplorerBarWorkspace(string groupName, string smartpartTitle, Image image,
             string commandName)
         {
-            AddGroupToExplorerBarWorkspace(groupName, smartpartTitle, commandName, string.Empty);
+            AddGroupToExplorerBarWorkspace(groupName, smartpartTitle, image, commandName, string.Empty);
         }
         #endregion
 
@@ -220,13 +220,14 @@ namespace MimeRia.Infrastructure.Library.Services
             toolStripItem.VisibleChanged += new EventHandler(toolItem_VisibleChanged);
             toolStripItem.EnabledChanged += new EventHandler(toolItem_EnabledChanged);
             toolStripItem.Name = menuName;
+            toolStripItem.ShortcutKeys = shortCutKey;
 
             bribeLioWorkItem.UIExtensionSites[parentName].Add(toolStripItem);
             
             // Register "True" makes this item a UI extension site under its own name, so later
             // elements can use that name as their Site. For a drop-down, its DropDownItems
             // collection is registered instead, so children appear inside the drop-down.
-            if (uiElement.Register=="True")
+            if (uiElement != null && uiElement.Register=="True")
             {
                 if(!uiElement.IsDropDown)
                     bribeLioWorkItem.UIExtensionSites.RegisterSite(menuName, toolStripItem);
@@ -289,7 +290,7 @@ namespace MimeRia.Infrastructure.Library.Services
         {
             ToolStripSeparator separator = null;
             ToolStripItem toolBarButton = null;
-            if (!uiElement.IsDropDown)
+            if (uiElement == null || !uiElement.IsDropDown)
             {
                 toolBarButton = new ToolStripButton(toolbarText);
             }
@@ -692,7 +693,10 @@ namespace MimeRia.Infrastructure.Library.Services
             UltraExplorerBarSmartPartInfo info = new UltraExplorerBarSmartPartInfo();
             info.Title = grp.Title;
             info.Image = image;
+            // Each group shares the workspace, so the handlers are attached to it once.
+            explorerWorkSpace.GroupClick -= new GroupClickEventHandler(explorerWorkSpace_GroupClick);
             explorerWorkSpace.GroupClick += new GroupClickEventHandler(explorerWorkSpace_GroupClick);
+            explorerWorkSpace.GroupExpanded -= new GroupExpandedEventHandler(explorerWorkSpace_GroupExpanded);
             explorerWorkSpace.GroupExpanded += new GroupExpandedEventHandler(explorerWorkSpace_GroupExpanded);
             object iSmartPart = null;
 

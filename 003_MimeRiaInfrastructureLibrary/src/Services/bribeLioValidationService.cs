@@ -163,14 +163,15 @@ namespace MimeRia.Infrastructure.Library.Services
         }
 
         /// <summary>
-        /// Returns true when the value counts as blank, which is the failing case. This is the
-        /// reverse of the other Check methods, where true means pass.
+        /// Returns true when the value counts as blank, or does not match the rule's pattern, which
+        /// is the failing case. This is the reverse of the other Check methods, where true means
+        /// pass.
         /// </summary>
         private bool CheckEmptyString(string validationString)
         {
             if (!string.IsNullOrEmpty(this.validationRule.RegularExpression))
             {
-                return CheckRegularExpression(validationString);
+                return !CheckRegularExpression(validationString);
             }
             else
             {
@@ -277,15 +278,17 @@ namespace MimeRia.Infrastructure.Library.Services
             switch ((ValidationType)Enum.Parse(typeof(ValidationType), this.validationRule.ValidationType))
             {
                 case ValidationType.Int:
-                    if (!this.CheckInteger(input))
+                    long number;
+                    // Text that matches the rule's pattern but is not a number fails too.
+                    if (!this.CheckInteger(input) || !long.TryParse(input, out number))
                     {
                         dialogResult = messageBoxService.ShowDialogForMessageId(this.validationRule.MessageID, appendMessage, dsplOption, caption);
                         return false;
                     }
 
                     // CheckInteger only proves the value fits a long, so this rejects anything
-                    // above 2147483647.
-                    if (Convert.ToInt64(input) > int.MaxValue)
+                    // outside the int range.
+                    if (number > int.MaxValue || number < int.MinValue)
                     {
                         dialogResult = messageBoxService.ShowDialog("Action failed. " + appendMessage + " quantity cannot exceed the limit " + int.MaxValue.ToString(), dsplOption, caption);
                         return false;
