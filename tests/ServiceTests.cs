@@ -274,6 +274,7 @@ namespace UIElementOrder.Tests
             bribeLioUtility.CopyFilesToAssemblyDir(copy, "UserPolicy.xml", "Missing.xml");
             bribeLioUtility.CopyFilesToAssemblyDir(copy, "UserPolicy.xml");
             Assert.Equal(File.ReadAllText(Application.StartupPath + "/UserPolicy.xml"), File.ReadAllText(folder + "/UserPolicy.xml"));
+            Directory.Delete(folder, true);
 
             try
             {
