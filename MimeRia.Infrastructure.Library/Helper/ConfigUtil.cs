@@ -37,16 +37,14 @@ namespace MimeRia.Infrastructure.Library.Helper
             {
                 ht.Add(r.Key, r);
             }
-            ConfigXmlValues.ConfigValueRow tmp;
-            String keyValue;
+            ConfigXmlValues.ConfigValueRow oldRow;
             ConfigXmlValues srcCXV = (ConfigXmlValues)(src.DataSet);
             foreach (ConfigXmlValues.ConfigValueRow r in srcCXV.ConfigValue)
             {
-                keyValue = r.Key; // Get key for every row from src.
-                tmp = (ConfigXmlValues.ConfigValueRow)(ht[keyValue]); // get key values from oldxml
+                oldRow = (ConfigXmlValues.ConfigValueRow)(ht[r.Key]); // get key values from oldxml
                 // Only Value carries over; DefaultValue and the key set come from src. Keys found
                 // only in dest are dropped.
-                if (tmp != null) r.Value = tmp.Value;   // if found in oldxml, carry its value over to src
+                if (oldRow != null) r.Value = oldRow.Value;   // if found in oldxml, carry its value over to src
             }
             // AcceptChanges marks the edits as the new baseline, so the dataset reports no pending
             // changes afterwards.
@@ -88,15 +86,15 @@ namespace MimeRia.Infrastructure.Library.Helper
         /// </summary>
         public static ConfigValues SynchronizeXMLDataDocumentWithNewRootConfigValue(XmlDataDocument dataDocument)
         {
-            ConfigValues Neworigvalues = null;
-            XmlSerializer NewXmlSerializer = new XmlSerializer(typeof(ConfigValues));
+            ConfigValues configValues = null;
+            XmlSerializer serializer = new XmlSerializer(typeof(ConfigValues));
             using (StringReader reader = new StringReader(dataDocument.InnerXml))
             {
                 // Throws InvalidOperationException when the XML does not match the ConfigValues
                 // schema.
-                Neworigvalues = (ConfigValues)NewXmlSerializer.Deserialize(reader);
+                configValues = (ConfigValues)serializer.Deserialize(reader);
             }
-            return Neworigvalues;
+            return configValues;
         }
 
     }

@@ -247,8 +247,8 @@ namespace MimeRia.Infrastructure.Library.Helper
                 decimal MyMaxValue = decimal.Parse(valueArray[1]);
                 //Remove any junk quotation marks from the current value
                 char[] junk =  {'"','\''};
-                string value2 = value.Trim(junk);
-                decimal MyValue = decimal.Parse(value2);
+                string trimmedValue = value.Trim(junk);
+                decimal MyValue = decimal.Parse(trimmedValue);
 
                 if (MyValue >= MyMinValue && MyValue <= MyMaxValue)
                     return true;
@@ -270,8 +270,8 @@ namespace MimeRia.Infrastructure.Library.Helper
                 decimal MyMaxValue = 4;
                 //Remove any junk quotation marks from the current value
                 char[] junk = { '"', '\'' };
-                string value2 = value.Trim(junk);
-                decimal MyValue = decimal.Parse(value2);
+                string trimmedValue = value.Trim(junk);
+                decimal MyValue = decimal.Parse(trimmedValue);
 
                 if (MyValue >= MyMinValue && MyValue <= MyMaxValue)
                     return true;
@@ -291,9 +291,9 @@ namespace MimeRia.Infrastructure.Library.Helper
             // Items are split on commas and are not trimmed, so "MOVE, TRUNCATE" fails on "
             // TRUNCATE" while "move,truncate" passes.
             ArrayList userValues = bribeLioUtility.ConvertToArrayList(value.Trim().Split(",".ToCharArray()));
-            foreach (string value2 in userValues)
+            foreach (string userValue in userValues)
             {
-                if (!validValues.Contains(value2.ToUpper()))
+                if (!validValues.Contains(userValue.ToUpper()))
                     return false;
             }
             return true;
@@ -307,9 +307,9 @@ namespace MimeRia.Infrastructure.Library.Helper
             // The value is upper-cased before splitting, but the items are not trimmed, so a space
             // after a comma makes the value invalid.
             ArrayList userValues = bribeLioUtility.ConvertToArrayList(value.ToUpper().Trim().Split(",".ToCharArray()));
-            foreach (string value2 in userValues)
+            foreach (string userValue in userValues)
             {
-                if (!validValues.Contains(value2.ToUpper()))
+                if (!validValues.Contains(userValue.ToUpper()))
                     return false;
             }
             return true;
@@ -324,9 +324,9 @@ namespace MimeRia.Infrastructure.Library.Helper
             validValues.Add("CUTPIECES");
             validValues.Add("PREPULLOUTFEED");
             ArrayList userValues = bribeLioUtility.ConvertToArrayList(value.ToUpper().Trim().Split(",".ToCharArray()));
-            foreach (string value2 in userValues)
+            foreach (string userValue in userValues)
             {
-                if (!validValues.Contains(value2.ToUpper()))
+                if (!validValues.Contains(userValue.ToUpper()))
                     return false;
             }
             return true;
@@ -349,9 +349,9 @@ namespace MimeRia.Infrastructure.Library.Helper
             // AdvancedList is used here because it can count repeats, which the limits below
             // depend on.
             AdvancedList userValues = AdvancedList.ConvertToAdvancedList(value.Trim().Split(",".ToCharArray()));
-            foreach (string value2 in userValues)
+            foreach (string userValue in userValues)
             {
-                if (!validValues.Contains(value2.ToUpper()))
+                if (!validValues.Contains(userValue.ToUpper()))
                     return false;
             }
             // MOVE may appear up to twice, while TRUNCATE and ALTLABEL may each appear once. For
@@ -377,9 +377,9 @@ namespace MimeRia.Infrastructure.Library.Helper
             validValues.Add("ACCESSORY");
             validValues.Add("USERMEMBER");
             ArrayList userValues = bribeLioUtility.ConvertToArrayList(value.Trim().Split(",".ToCharArray()));
-            foreach (string value2 in userValues)
+            foreach (string userValue in userValues)
             {
-                if (!validValues.Contains(value2.ToUpper().Trim()))
+                if (!validValues.Contains(userValue.ToUpper().Trim()))
                     return false;
             }
             return true;
@@ -388,18 +388,18 @@ namespace MimeRia.Infrastructure.Library.Helper
         {
             // The value is read as feet, inches and sixteenths, and must come out strictly
             // positive once converted to millimetres.
-            decimal value2 = ConvertFromStringToDecimal(value);
-            if (value2 <= 0)
+            decimal millimetres = ConvertFromStringToDecimal(value);
+            if (millimetres <= 0)
                 return false;
             else
                 return true;
         }
         private static decimal ConvertFromStringToDecimal(string input)
         {
-            string result = Infrastructure.bribeLioSharedServices.UOM.StringDimenConvert.GetInstance().ParseFootInchSixteenthsToInches(input, "");
-            double result2 = Convert.ToDouble(result);
+            string inchesText = Infrastructure.bribeLioSharedServices.UOM.StringDimenConvert.GetInstance().ParseFootInchSixteenthsToInches(input, "");
+            double inches = Convert.ToDouble(inchesText);
             //Convert from inches to mm
-            double mmresult = bribeLioSharedServices.UOM.UnitConversion.GetInstance().Convert(result2, UOM.inch.Name, UOM.millimeter.Name);
+            double mmresult = bribeLioSharedServices.UOM.UnitConversion.GetInstance().Convert(inches, UOM.inch.Name, UOM.millimeter.Name);
             return Convert.ToDecimal(mmresult);
         }
         private static bool AlpineLengthValidation(String value)
@@ -417,7 +417,7 @@ namespace MimeRia.Infrastructure.Library.Helper
             validValues.Add("INVENTORY");
             // The value must be exactly one allowed word after trimming and ignoring case;
             // comma-separated lists are not accepted here.
-            if (!(validValues.Contains(value.ToUpper().Trim().ToString())))
+            if (!(validValues.Contains(value.ToUpper().Trim())))
                 return false;
             return true;
         }
@@ -425,7 +425,7 @@ namespace MimeRia.Infrastructure.Library.Helper
         {
             ArrayList validValues = new ArrayList();
             validValues.Add("CUT");
-            if (!(validValues.Contains(value.ToUpper().Trim().ToString())))
+            if (!(validValues.Contains(value.ToUpper().Trim())))
                 return false;
             return true;
         }
@@ -433,7 +433,7 @@ namespace MimeRia.Infrastructure.Library.Helper
         {
             ArrayList validValues = new ArrayList();
             validValues.Add("SHIP");
-            if (!(validValues.Contains(value.ToUpper().Trim().ToString())))
+            if (!(validValues.Contains(value.ToUpper().Trim())))
                 return false;
             return true;
         }
@@ -441,7 +441,7 @@ namespace MimeRia.Infrastructure.Library.Helper
         {
             ArrayList validValues = new ArrayList();
             validValues.Add("INVENTORY");
-            if (!(validValues.Contains(value.ToUpper().Trim().ToString())))
+            if (!(validValues.Contains(value.ToUpper().Trim())))
                 return false;
             return true;
         }
@@ -451,7 +451,7 @@ namespace MimeRia.Infrastructure.Library.Helper
             validValues.Add("SUPERIOR");
             validValues.Add("CENTER");
             validValues.Add("INFERIOR");
-            if (!(validValues.Contains(value.ToUpper().Trim().ToString())))
+            if (!(validValues.Contains(value.ToUpper().Trim())))
                 return false;
             return true;
         }
@@ -461,13 +461,13 @@ namespace MimeRia.Infrastructure.Library.Helper
             validValues.Add("LEFT");
             validValues.Add("CENTER");
             validValues.Add("RIGHT");
-            if (!(validValues.Contains(value.ToUpper().Trim().ToString())))
+            if (!(validValues.Contains(value.ToUpper().Trim())))
                 return false;
             return true;
         }
-        private static void StoreInvalidData(String newKey)
+        private static void StoreInvalidData(String dataLine)
         {
-            InvalidConfigList.Add(newKey);
+            InvalidConfigList.Add(dataLine);
         }
     }
 }

@@ -73,13 +73,13 @@ namespace MimeRia.Infrastructure.Library.Helper
         {
             // Every column is added with the default string type, so rows hold text whatever the
             // column name suggests.
-            DataTable dtValidJobs = new DataTable();
+            DataTable dataTable = new DataTable();
             foreach (string column in columns)
             {
-                dtValidJobs.Columns.Add(column);
+                dataTable.Columns.Add(column);
             }
 
-            return dtValidJobs;
+            return dataTable;
         }
 
         /// <summary>
@@ -388,9 +388,9 @@ namespace MimeRia.Infrastructure.Library.Helper
 			
             foreach (FieldInfo fieldInfo in enumType.GetFields())
             {
-                DescriptionAttribute description1 =(DescriptionAttribute)bribeLioReflectionHelper.GetAttribute(fieldInfo, typeof(DescriptionAttribute));
+                DescriptionAttribute descriptionAttribute =(DescriptionAttribute)bribeLioReflectionHelper.GetAttribute(fieldInfo, typeof(DescriptionAttribute));
 
-                if (description1 != null && description1.Value== description)
+                if (descriptionAttribute != null && descriptionAttribute.Value== description)
                 {
                     // Descriptions are compared exactly and case-sensitively; the first field
                     // whose description matches wins.
@@ -422,11 +422,9 @@ namespace MimeRia.Infrastructure.Library.Helper
 
         public static Stream GetIOStream(string stringObject)
         {
-            MemoryStream memStream = null;
-            StreamWriter stwrt = null;
-            memStream = new MemoryStream();
+            MemoryStream memStream = new MemoryStream();
             // The whole text is flushed into the stream, which is returned at its start.
-            stwrt = new StreamWriter(memStream);
+            StreamWriter stwrt = new StreamWriter(memStream);
             stwrt.Write(stringObject);
             stwrt.Flush();
             memStream.Position = 0;
@@ -451,15 +449,15 @@ namespace MimeRia.Infrastructure.Library.Helper
         /// <returns></returns>
         public static byte[] StringToByte(string str)
         {
-            byte[] digest = new byte[str.Length];
+            byte[] digits = new byte[str.Length];
 
             for (int i = 0; i <= (str.Length - 1); i++)
             {
                 // Each character must be one decimal digit, e.g. "123" gives {1,2,3}; any other
                 // character makes Convert.ToByte throw.
-                digest[i] = Convert.ToByte((str.Substring(i, 1)));
+                digits[i] = Convert.ToByte((str.Substring(i, 1)));
             }
-            return digest;
+            return digits;
         }
 
         /// <summary>
@@ -571,7 +569,7 @@ namespace MimeRia.Infrastructure.Library.Helper
         public static byte[] ReadFromIsolatedStorage()
         {
             IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForAssembly();
-            byte[] substr = null;
+            byte[] settingsBytes = null;
             // Only checks that some "*.set" file exists, then always opens "UserSettings.set" by
             // that fixed name.
             string[] files = userStore.GetFileNames("*.set");
@@ -580,21 +578,21 @@ namespace MimeRia.Infrastructure.Library.Helper
                 IsolatedStorageFileStream stream = new IsolatedStorageFileStream("UserSettings.set",
                                                                                   FileMode.Open,
                                                                                   userStore);
-                substr = new byte[stream.Length];
+                settingsBytes = new byte[stream.Length];
                 // A single Read call is relied on to fill the whole buffer.
-                stream.Read(substr, 0, substr.Length);
+                stream.Read(settingsBytes, 0, settingsBytes.Length);
                 stream.Close();
             }
 
-            return substr;
+            return settingsBytes;
         }
 
         /// <summary>
         /// Function to write to the Isolated Storage 
         /// </summary>
         /// <param name="fileName">Name of the file for which Isolated Storage has to be done</param>
-        /// <param name="objectText">Memory Stream object</param>  
-        public static void WriteToIsolatedStorage(string fileName, object objectText)
+        /// <param name="serializedStream">Memory Stream object</param>  
+        public static void WriteToIsolatedStorage(string fileName, object serializedStream)
         {
             IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForAssembly();
 
@@ -604,9 +602,9 @@ namespace MimeRia.Infrastructure.Library.Helper
                                                   FileMode.Create,
                                                   userStore))
             {
-                // objectText must be a MemoryStream; anything else makes ms null and the WriteTo
+                // serializedStream must be a MemoryStream; anything else makes ms null and the WriteTo
                 // call throws. The serialized bytes are stored as they are.
-                MemoryStream ms = objectText as MemoryStream;
+                MemoryStream ms = serializedStream as MemoryStream;
                 ms.WriteTo(stream);
             }
         }
@@ -625,22 +623,20 @@ namespace MimeRia.Infrastructure.Library.Helper
             // An empty string gives null; a null string throws.
             if (ImageText.Length > 0)
             {
-                byte[] bitmapData = new byte[ImageText.Length];
                 // Line breaks and spaces are stripped first, because Base64 text taken from files
                 // may be wrapped.
-                bitmapData = Convert.FromBase64String(FixBase64ForImage(ImageText));
+                byte[] bitmapData = Convert.FromBase64String(FixBase64ForImage(ImageText));
 
                 MemoryStream streamBitmap = new MemoryStream(bitmapData);
-                Bitmap BMPT = new Bitmap((Stream)streamBitmap);
-                return BMPT;
+                return new Bitmap(streamBitmap);
             }
             else
                 return null;
         }
 
-        private static string FixBase64ForImage(string Image)
+        private static string FixBase64ForImage(string base64Text)
         {
-            StringBuilder sbText = new StringBuilder(Image, Image.Length);
+            StringBuilder sbText = new StringBuilder(base64Text, base64Text.Length);
             sbText.Replace("\r\n", string.Empty);
             sbText.Replace(" ", string.Empty);
             return sbText.ToString();
@@ -685,8 +681,7 @@ namespace MimeRia.Infrastructure.Library.Helper
             // A 1x2 bitmap, so the resulting icon is practically invisible.
             Bitmap bm = new Bitmap(1, 2);
             IntPtr Hicon = bm.GetHicon();
-            Icon newIcon = Icon.FromHandle(Hicon);
-            return newIcon;
+            return Icon.FromHandle(Hicon);
         }
         #endregion Image RelatedFunctions        
 
@@ -802,19 +797,17 @@ namespace MimeRia.Infrastructure.Library.Helper
                 cntrlFieldValue = fieldInfo.GetValue(control);
                 EntityMapperAttribute entityMapper = (EntityMapperAttribute)bribeLioReflectionHelper.GetAttribute(fieldInfo, typeof(EntityMapperAttribute));
                 string propVal = string.Empty;
-                object cntrl = null;
                 if (entityMapper != null)
                 {
                     // The entity property must be a string, or this cast throws.
                     propVal = (string)bribeLioReflectionHelper.GetPropertyValue(entity, entityMapper.Key);
-                    cntrl = fieldInfo.GetValue(control);
                     if (cntrlFieldValue is UltraTextEditor)
                     {
-                        bribeLioReflectionHelper.SetPropertyValue(cntrl, "Text", propVal);
+                        bribeLioReflectionHelper.SetPropertyValue(cntrlFieldValue, "Text", propVal);
                     }
                     else if (cntrlFieldValue is UltraCheckEditor)
                     {
-                        bribeLioReflectionHelper.SetPropertyValue(cntrl, "CheckedValue", propVal);
+                        bribeLioReflectionHelper.SetPropertyValue(cntrlFieldValue, "CheckedValue", propVal);
                     }
                     else if (cntrlFieldValue is UltraComboEditor)
                     {
@@ -987,20 +980,20 @@ namespace MimeRia.Infrastructure.Library.Helper
 
         private static bool CommonOperationForAllPlotLabels(ArrayList PlotLabels, DataTable OperationsTable)
         {
-            int num = 0;
+            int matchCount = 0;
             for (int i = 0; i < PlotLabels.Count; i++)
             {
-                num = 0;
+                matchCount = 0;
                 foreach (DataRow row in OperationsTable.Rows)
                 {
                     if (PlotLabels[i].ToString() == row["PlotLabel"].ToString())
                     {
-                        num++;
+                        matchCount++;
                     }
                 }
                 // Returns false as soon as any label has no matching row; an empty label list
                 // gives true.
-                if (num < 1)
+                if (matchCount < 1)
                 {
                     return false;
                 }
