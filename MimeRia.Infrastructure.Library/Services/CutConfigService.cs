@@ -93,9 +93,7 @@ namespace MimeRia.Infrastructure.Library.Services
 				cVal.NewName = sftConfig.Name;
 				cVal.NewDefaultValue = (sftConfig.Tag == null ? string.Empty : sftConfig.Tag.ToString());
 
-				string val = GetValueFromNewConfig(sftConfig.Name);
-
-				cVal.NewValue = val;
+				cVal.NewValue = GetValueFromNewConfig(sftConfig.Name);
 				list.Add(cVal);
 			}
 

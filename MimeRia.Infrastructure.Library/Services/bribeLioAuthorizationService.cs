@@ -122,9 +122,9 @@ namespace MimeRia.Infrastructure.Library.Services
                 if (currentType != null)
                 {
                     // With several ModulePermission attributes, the last one's value is used.
-                    foreach (Attribute attrib1 in currentType.GetCustomAttributes(typeof(ModulePermission), false))
+                    foreach (Attribute attribute in currentType.GetCustomAttributes(typeof(ModulePermission), false))
                     {
-                        attribVal = ((PermissionBase)attrib1).AttributeValue;
+                        attribVal = ((PermissionBase)attribute).AttributeValue;
                     }
                     // A module that declares no permission value always loads.
                     if (string.IsNullOrEmpty(attribVal)) return true;

@@ -39,10 +39,9 @@ namespace MimeRia.Infrastructure.Library.Services
 
         public object GetConfig<T>()
         {
-            Type type = typeof(T);
             // Uses the short type name as the property name. For example, T = MailSettings reads
             // property "MailSettings" of the settings object.
-            return GetConfig(type.Name);
+            return GetConfig(typeof(T).Name);
         }
 
         public object GetConfig(string typeName)

@@ -96,7 +96,6 @@ namespace MimeRia.Infrastructure.Library.Services
         {
 
             string message = GetMessage(messageID);            
-            Message messageObj = bribeLioUtility.GetMessageObject(messageID);
             
             return DisplayDialog(message, displayOption, MessageBoxTitle);
         }
@@ -105,7 +104,6 @@ namespace MimeRia.Infrastructure.Library.Services
         {
 
             string message = GetMessage(messageID);
-            Message messageObj = bribeLioUtility.GetMessageObject(messageID);
 
             return DisplayDialog(message, displayOption);
         }
@@ -174,8 +172,7 @@ namespace MimeRia.Infrastructure.Library.Services
             // given.
             if (message.Length > 100)
             {
-                string strMessage = CreateMessage(message);
-                alertMessageBox.MessageText = strMessage;
+                alertMessageBox.MessageText = CreateMessage(message);
             }
             else
                 alertMessageBox.MessageText = message;
@@ -208,12 +205,12 @@ namespace MimeRia.Infrastructure.Library.Services
         /// </summary>
         private string CreateMessage(string message)
         {
-            string[] str = message.Split(" ".ToCharArray());
+            string[] words = message.Split(" ".ToCharArray());
             String strMessage = null;
             int length = 150;
-            for (int i = 0; i <= str.GetUpperBound(0); i++)
+            for (int i = 0; i <= words.GetUpperBound(0); i++)
             {
-                strMessage += str.GetValue(i) + " ";
+                strMessage += words.GetValue(i) + " ";
                 if (strMessage.Length > length)
                 {
                     strMessage += "\n";

@@ -139,8 +139,7 @@ namespace MimeRia.Infrastructure.Library.Services
         {
             if (bgThreads[guid] != null && progressbars[bgThreads[guid]] != null)
             {
-                bribeLioProgressBar Progressbar = ((bribeLioProgressBar)progressbars[bgThreads[guid]]);
-                Progressbar.UpdateStatus(title, status);
+                ((bribeLioProgressBar)progressbars[bgThreads[guid]]).UpdateStatus(title, status);
             }
         }
 
@@ -230,8 +229,7 @@ namespace MimeRia.Infrastructure.Library.Services
             Guid guid = Guid.NewGuid();
              try
              {
-                 ParameterizedThreadStart pts = new ParameterizedThreadStart(LaunchLoadingForm);
-                 Thread th = new Thread(pts);
+                 Thread th = new Thread(new ParameterizedThreadStart(LaunchLoadingForm));
                  // The form runs its own modal loop on this thread. The caller's thread does not
                  // block.
                  th.Start(guid);

@@ -40,7 +40,7 @@ namespace MimeRia.Infrastructure.Library.Services
             bribeLioServices services = (bribeLioServices)configService.GetConfig<bribeLioServices>();
             // Only entries whose ModuleName equals the argument exactly, with case, are
             // registered.
-            foreach (MimeRia.Infrastructure.Interface.Service service in (System.Collections.ArrayList)services.ServiceCollection)
+            foreach (MimeRia.Infrastructure.Interface.Service service in services.ServiceCollection)
             {
                 if (moduleName == service.ModuleName)
                 {
@@ -122,7 +122,6 @@ namespace MimeRia.Infrastructure.Library.Services
 
             // Add the appropriate service to the workItem
             workItem.Services.AddOnDemand(sType, iType);
-            service = null;
             return true;
         }
 

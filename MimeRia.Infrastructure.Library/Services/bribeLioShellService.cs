@@ -303,7 +303,6 @@ namespace MimeRia.Infrastructure.Library.Services
             // item inside its drop-down rather than a separate button.
             if (toolbars[siteName] is ToolStripDropDownButton)
             {
-                toolBarButton = null;
                 toolBarButton = new ToolStripMenuItem(toolbarText);
                 toolBarButton.Name = name;
                 toolBarButton.VisibleChanged += new EventHandler(toolItem_VisibleChanged);
@@ -509,12 +508,12 @@ namespace MimeRia.Infrastructure.Library.Services
             return null;
         }
 
-        private void ShowSeparator(string toolbuttonName, bool visible)
+        private void ShowSeparator(string elementName, bool visible)
         {
-            if (toolbars[toolbuttonName + "Separator"] != null)
-                (toolbars[toolbuttonName + "Separator"] as ToolStripSeparator).Visible = visible;
-            if (menuitems[toolbuttonName + "Separator"] != null)
-                (menuitems[toolbuttonName + "Separator"] as ToolStripSeparator).Visible = visible;
+            if (toolbars[elementName + "Separator"] != null)
+                (toolbars[elementName + "Separator"] as ToolStripSeparator).Visible = visible;
+            if (menuitems[elementName + "Separator"] != null)
+                (menuitems[elementName + "Separator"] as ToolStripSeparator).Visible = visible;
         }
 
         /// <summary>
@@ -659,7 +658,7 @@ namespace MimeRia.Infrastructure.Library.Services
                 else if (moduleName == elem.ModuleName)
                 {
                     AddToolbarItem(elem.Name, elem.Text, elem.ImageName, elem.TooltipText, elem.Site,
-                        elem.CommandName, Convert.ToBoolean(elem.AddSeperator));
+                        elem.CommandName, elem.AddSeperator);
                 }
             }
         }
@@ -698,27 +697,27 @@ namespace MimeRia.Infrastructure.Library.Services
             explorerWorkSpace.GroupClick += new GroupClickEventHandler(explorerWorkSpace_GroupClick);
             explorerWorkSpace.GroupExpanded -= new GroupExpandedEventHandler(explorerWorkSpace_GroupExpanded);
             explorerWorkSpace.GroupExpanded += new GroupExpandedEventHandler(explorerWorkSpace_GroupExpanded);
-            object iSmartPart = null;
+            object smartPart = null;
 
 
             // Without a work item ID, the smart part is looked up in the root work item. With an
             // ID, it is looked up in that child work item, and the command is later bound to the
             // child as well.
             if (String.IsNullOrEmpty(workitemID))
-                iSmartPart = bribeLioWorkItem.SmartParts.Get(smartpartTitle);
+                smartPart = bribeLioWorkItem.SmartParts.Get(smartpartTitle);
             else
             {
                 workItem = bribeLioWorkItem.WorkItems.Get(workitemID);
 
                 if(workItem != null)
-                    iSmartPart = workItem.SmartParts.Get(smartpartTitle);   
+                    smartPart = workItem.SmartParts.Get(smartpartTitle);   
             }
 
             if (!string.IsNullOrEmpty(commandName))
                 AddCommandHandler(explorerWorkSpace, commandName, ControlEvents.CLICK,
                     workItem == null? bribeLioWorkItem:workItem);
 
-            explorerWorkSpace.Show(iSmartPart, info);
+            explorerWorkSpace.Show(smartPart, info);
         }
         #endregion
 
@@ -731,11 +730,11 @@ namespace MimeRia.Infrastructure.Library.Services
 
         private UltraExplorerBarGroup GetExplorerGroup(string groupText)
         {
-            foreach (UltraExplorerBarGroup grpbarGrp in explorerWorkSpace.Groups)
+            foreach (UltraExplorerBarGroup explorerGroup in explorerWorkSpace.Groups)
             {
-                if (grpbarGrp.Text == groupText)
+                if (explorerGroup.Text == groupText)
                 {
-                    return grpbarGrp;
+                    return explorerGroup;
                 }
             }
             return null;
@@ -752,13 +751,13 @@ namespace MimeRia.Infrastructure.Library.Services
         public bool AddMenuItemToContextMenu(ContextMenu cntxMenu, string parentMenuId,
                 string menuId, string menuText, string commandName)
         {
-            MimeRia.Infrastructure.Interface.ContextMenu uiElem = bribeLioUtility.FindObject<MimeRia.Infrastructure.Interface.ContextMenu>
+            MimeRia.Infrastructure.Interface.ContextMenu ctxMenu = bribeLioUtility.FindObject<MimeRia.Infrastructure.Interface.ContextMenu>
                 ("Name", menuId, ctxMenus.ContextMenuCollection);
 
             MenuItem parentMenu = bribeLioUtility.FindObject<MenuItem>("Name", parentMenuId,
                 cntxMenu.MenuItems);
 
-            parentMenu.MenuItems.Add(CreateContextMenuItem(uiElem.Name, menuText, commandName));
+            parentMenu.MenuItems.Add(CreateContextMenuItem(ctxMenu.Name, menuText, commandName));
             return true;
         }
         #endregion

@@ -114,11 +114,11 @@ namespace MimeRia.Infrastructure.Library.Services
         {
             this.rules = (ValidationRules)this.configService.GetConfig<ValidationRules>();
 
-            foreach (ValidationTypeMap type in rules.ValidationTypeMapper)
+            foreach (ValidationTypeMap typeMap in rules.ValidationTypeMapper)
             {
-                if (type.Value == validationType.ToString())
+                if (typeMap.Value == validationType.ToString())
                 {
-                    return type.ID;
+                    return typeMap.ID;
                 }
             }
 
@@ -182,7 +182,7 @@ namespace MimeRia.Infrastructure.Library.Services
                 }
                 else
                 {
-                    return (validationString.Trim() == string.Empty || validationString.Trim().Length < 1) ? true : false;
+                    return (validationString.Trim() == string.Empty || validationString.Trim().Length < 1);
                 }
             }
         }
@@ -267,11 +267,7 @@ namespace MimeRia.Infrastructure.Library.Services
             // Falls back to a message box when the configured option is not a DisplayOption name.
             DisplayOption dsplOption = Enum.IsDefined(typeof(DisplayOption), this.validationRule.DisplayOption) ? (DisplayOption)Enum.Parse(typeof(DisplayOption), this.validationRule.DisplayOption) : DisplayOption.MessageBox;
 
-            string caption = null;
-
-            // caption is always null at this point, so the message's Title always becomes the
-            // caption.
-            caption = String.IsNullOrEmpty(caption) ? m.Title : caption;
+            string caption = m.Title;
 
             // Enum.Parse throws if the configured type is not a ValidationType name. Types with no
             // case here, such as Default, pass unchecked.
