@@ -322,12 +322,9 @@ namespace MimeRia.Infrastructure.Library {
 				ConfigPersistenceManager cpm = new ConfigPersistenceManager();
 				cpm.SetCurrentUserConfig(defaultXml.ToString());
 			} catch(Exception saveEx) {
-				object m;
-				m = saveEx;
-				string messaage = m.ToString();
 				// Errors are reported only through ExceptionService; callers cannot tell whether
 				// the save succeeded.
-				ExceptionService.Notify(messaage.ToString());
+				ExceptionService.Notify(saveEx.ToString());
 			}
 		}
 
@@ -586,9 +583,9 @@ namespace MimeRia.Infrastructure.Library {
 
 					// Try to get the default from the appconfig. otherwise default to what was already retrieved
 					// from embedded resource
-					string tmp = AppConfig.GetInstance().TJConfigDefaults[cv.FullPathKey] as string;
-					if (tmp != null) {
-						cv.DefaultValue = tmp;
+					string appConfigDefault = AppConfig.GetInstance().TJConfigDefaults[cv.FullPathKey] as string;
+					if (appConfigDefault != null) {
+						cv.DefaultValue = appConfigDefault;
 						
 					}
 
@@ -623,8 +620,7 @@ namespace MimeRia.Infrastructure.Library {
 			configArray.Add(configValue);
 			if (configValue.Children != null) {
 				foreach(ConfigValue conv in configValue.Children) {
-					ArrayList t1 = configArray;
-					GetAllConfigsRecursively(conv, ref t1);
+					GetAllConfigsRecursively(conv, ref configArray);
 				}
 			}
 			return true;
@@ -644,13 +640,12 @@ namespace MimeRia.Infrastructure.Library {
 				StringTokenizer st = StringTokenizer.GetInstance();
 				st.Tokenize(key, DELIMITER.ToCharArray());
 				string tokenizedKey = st.NextToken().Trim();
-				string newToken = key.Substring(key.IndexOf(DELIMITER) + 1).Trim();
+				string remainingKey = key.Substring(key.IndexOf(DELIMITER) + 1).Trim();
 
-				object objTemp = (object)configValue;
-				ConfigValue temp = (ConfigValue)objTemp;
-				ConfigValue pass1 = this.GetConfigValueRecursive(tokenizedKey, ref temp);
-				if (pass1 == null) return null;
-				return GetConfigValueRecursive(newToken, ref pass1);
+				ConfigValue temp = configValue;
+				ConfigValue firstLevel = this.GetConfigValueRecursive(tokenizedKey, ref temp);
+				if (firstLevel == null) return null;
+				return GetConfigValueRecursive(remainingKey, ref firstLevel);
 
 			}
 			else if (configValue.Key.Equals(key)) {
@@ -675,7 +670,7 @@ namespace MimeRia.Infrastructure.Library {
 			st.Tokenize(key, DELIMITER.ToCharArray());
 			string tokenizedKey = st.NextToken().Trim();
 			// With no delimiter, IndexOf is -1 and Substring(0) gives back the whole key.
-			string newToken = key.Substring(key.IndexOf(DELIMITER) + 1).Trim();
+			string remainingKey = key.Substring(key.IndexOf(DELIMITER) + 1).Trim();
 
 			// Check to see if the root does has the token as it's child
 			if (!RootConfigValue.Key.Equals(tokenizedKey)) {
@@ -686,7 +681,7 @@ namespace MimeRia.Infrastructure.Library {
 				this.AddConfigValue(ref newConfigValue, RootConfigValue);
 			}
 
-			return this.NewConfigValueRecursive(newToken, ref RootConfigValue);
+			return this.NewConfigValueRecursive(remainingKey, ref RootConfigValue);
 		}
 
 		private ConfigValue NewConfigValueRecursive(string key, ref ConfigValue parentConfigValue) {
@@ -696,7 +691,7 @@ namespace MimeRia.Infrastructure.Library {
 			StringTokenizer st = StringTokenizer.GetInstance();
 			st.Tokenize(key, DELIMITER.ToCharArray());
 			string tokenizedKey = st.NextToken().Trim();
-			string newToken = key.Substring(key.IndexOf(DELIMITER) + 1).Trim();
+			string remainingKey = key.Substring(key.IndexOf(DELIMITER) + 1).Trim();
 			if ((parentConfigValue.Children != null) && (parentConfigValue.Children.Count > 0)) {
 				foreach(ConfigValue conv in parentConfigValue.Children) {
 					if (conv.Key.Equals(tokenizedKey)) {
@@ -716,7 +711,7 @@ namespace MimeRia.Infrastructure.Library {
 			// The recursion goes one level deeper per remaining token and returns the node for the
 			// last one.
 			if (st.Count > 1)
-				return NewConfigValueRecursive(newToken, ref result);
+				return NewConfigValueRecursive(remainingKey, ref result);
 			else
 				return result;
 		}
@@ -762,82 +757,82 @@ namespace MimeRia.Infrastructure.Library {
 
 		public bool convertfile(string fileNameAndPath)
 		{
-			FileStream _fileStreamX = new FileStream(OptifabSettingConfig(),FileMode.Open, FileAccess.Read);
-			StreamReader _streamReaderX = new StreamReader(_fileStreamX);
+			FileStream fileStream = new FileStream(OptifabSettingConfig(),FileMode.Open, FileAccess.Read);
+			StreamReader streamReader = new StreamReader(fileStream);
 			int i = 0;
-			string tmpstring = "";
-			string tmpstring2 = "";
-			bool X9;
-			_streamReaderX.BaseStream.Seek(0, SeekOrigin.Begin);
+			string line = "";
+			string keptText = "";
+			bool skipLine;
+			streamReader.BaseStream.Seek(0, SeekOrigin.Begin);
 
-			while (!_streamReaderX.EndOfStream)
+			while (!streamReader.EndOfStream)
 			{
 				i++;
-				tmpstring = _streamReaderX.ReadLine();
+				line = streamReader.ReadLine();
 
 				// Lines 2 and 3, the section close and the "</Settings>" line are dropped; line 2
 				// is dropped only if it equals SECTION_NAME.
-				if ((i == 2) && (tmpstring == SECTION_NAME))
+				if ((i == 2) && (line == SECTION_NAME))
 				{
-					X9 = true;
+					skipLine = true;
 				} 
 				else if (i == 3)
 				{
-					X9 = true;
+					skipLine = true;
 				}
-				else if (tmpstring.Trim() == "</xmlSerializerSection>") 
+				else if (line.Trim() == "</xmlSerializerSection>") 
 				{
-					X9 = true;
+					skipLine = true;
 				}
-				else if (tmpstring == "</Settings>")
+				else if (line == "</Settings>")
 				{
-					X9 = true;
+					skipLine = true;
 				}
 				else
 				{
-					X9 = false;
+					skipLine = false;
 				}
 
-				if (X9==false)
+				if (skipLine==false)
 				{
-					tmpstring2 = tmpstring2 + tmpstring + "\r\n";
+					keptText = keptText + line + "\r\n";
 				}
 				
 			}
-			_streamReaderX.Close();
+			streamReader.Close();
 
 			// Whatever path is passed in, the file from OptifabSettingConfig is read and then
 			// fully rewritten.
 			FileStream fs = new FileStream(OptifabSettingConfig(), FileMode.Create, FileAccess.Write);
-			StreamWriter m_streamWriter = new StreamWriter(fs);
-			m_streamWriter.Write(tmpstring2);
-			m_streamWriter.Close();
+			StreamWriter streamWriter = new StreamWriter(fs);
+			streamWriter.Write(keptText);
+			streamWriter.Close();
 			return true;
 		}
 
 
 		public bool checkoldfile()
 		{
-			FileStream _fileStreamX = new FileStream(OptifabSettingConfig(), FileMode.Open, FileAccess.ReadWrite);
-			StreamReader _streamReaderX = new StreamReader(_fileStreamX);
+			FileStream fileStream = new FileStream(OptifabSettingConfig(), FileMode.Open, FileAccess.ReadWrite);
+			StreamReader streamReader = new StreamReader(fileStream);
 
-			string tmpstring3 = _streamReaderX.ReadLine();
+			string firstLine = streamReader.ReadLine();
 			
-			string tmpstring4 = _streamReaderX.ReadLine();
+			string secondLine = streamReader.ReadLine();
 
 			// Only a second line equal to SECTION_NAME marks the old layout; the streams are
 			// closed before convertfile reopens the file.
-			if (tmpstring4 == SECTION_NAME)
+			if (secondLine == SECTION_NAME)
 			{
-				_streamReaderX.Close();
-				_fileStreamX.Close();
+				streamReader.Close();
+				fileStream.Close();
 
 				convertfile(OptifabSettingConfig());
 			}
 			else
 			{
-				_streamReaderX.Close();
-				_fileStreamX.Close();
+				streamReader.Close();
+				fileStream.Close();
 			}
 			return true;
 		}

@@ -19,9 +19,9 @@ namespace MimeRia.Infrastructure.Library
         {
             string val1 = ((UltraGridCell)x).Text;
             string val2 = ((UltraGridCell)y).Text;
-            double num1 = convertStringToDouble(val1);
-            double num2 = convertStringToDouble(val2);
-            return num1.CompareTo(num2);
+            double inches1 = convertStringToDouble(val1);
+            double inches2 = convertStringToDouble(val2);
+            return inches1.CompareTo(inches2);
         }
         /// <summary>
         /// Convert String to Double.
@@ -32,8 +32,7 @@ namespace MimeRia.Infrastructure.Library
         {
             // The foot-inch text is converted to inches, and the result must parse as a double or
             // the sort throws.
-            string tempString = StringDimenConvert.GetInstance().ParseFootInchSixTeenthsToInches_FromPMD(input, "");
-            return System.Convert.ToDouble(tempString);
+            return System.Convert.ToDouble(StringDimenConvert.GetInstance().ParseFootInchSixTeenthsToInches_FromPMD(input, ""));
         }
     }
 }

@@ -47,12 +47,10 @@ namespace MimeRia.Infrastructure.Library
             schemaReader.Close();
             xsdStream.Dispose();
 
-            StringReader xmlTextReader = new StringReader(xml);
+            StringReader stringReader = new StringReader(xml);
             // The caller owns the returned reader and must dispose it; DeserializeXml does this
             // with a using block.
-            XmlReader reader = XmlReader.Create(xmlTextReader, settings);
-
-            return reader;
+            return XmlReader.Create(stringReader, settings);
         }
     }
 }

@@ -77,8 +77,8 @@ namespace MimeRia.Infrastructure.Library
         /// Constructor for the bribeLioException which takes all the required parameters <BR></BR>
         /// to denote the exception concerned
         /// </summary>
-        /// <param name="severityLevel">LogLevel of the exception concerned</param>
-        /// <param name="logLevel">Severity Level of the exception concerned</param>
+        /// <param name="severityLevel">Severity Level of the exception concerned</param>
+        /// <param name="logLevel">LogLevel of the exception concerned</param>
         /// <param name="exception">Inner Exception of the exception concerned</param>
         /// <param name="exceptionMessage">Exception Message of the exception concerned</param>
         public bribeLioException(SeverityLevel severityLevel, LogLevel logLevel, Exception exception, string exceptionMessage)

@@ -150,7 +150,7 @@ namespace MimeRia.Infrastructure.Library.UI.SharedSmartParts
             //Set site data
             PSJBase jobSite = selectedNode.Parent.NewEntity();
             jobSite.CopyFromPsjData(selectedNode.Parent);
-            site.Description = jobSite.Description; ;
+            site.Description = jobSite.Description;
 
             // This replaces the SiteID set from job.ParentID above with the UID of the selected
             // node's parent.

@@ -178,8 +178,7 @@ namespace MimeRia.Infrastructure.Library.UI.SharedSmartParts
     {
       double numOfWorkDays = workflowService.GetNumberOfWorkingDaysInTimeSpan(lastEndDate, newEndDate, movingForwardInTime);
       // Example: an end date moved by 2 working days passes a duration of 3 from the old start.
-      startDate = workflowService.GetDateForDuration(startDate, numOfWorkDays + 1, movingForwardInTime);
-      return startDate;
+      return workflowService.GetDateForDuration(startDate, numOfWorkDays + 1, movingForwardInTime);
     }
 
     internal void CheckForDirtyJobProcesses(SiteCollection siteCollection)
