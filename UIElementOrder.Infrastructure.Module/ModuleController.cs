@@ -4,6 +4,7 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using System.Windows.Forms;
 using UIElementOrder.Infrastructure.Interface;
+using UIElementOrder.Infrastructure.Interface.Constants;
 
 namespace UIElementOrder.Infrastructure.Module
 {
@@ -26,7 +27,7 @@ namespace UIElementOrder.Infrastructure.Module
 
         private void ExtendMenu()
         {
-            UIExtensionSite menuUIExSite = base.WorkItem.UIExtensionSites["MainMenu"];
+            UIExtensionSite menuUIExSite = base.WorkItem.UIExtensionSites[UIExtensionSiteNames.MainMenu];
             TopTi = new ToolStripMenuItem("A");
             ToolStripMenuItem A1 = new ToolStripMenuItem("A1");
             ToolStripMenuItem A2 = new ToolStripMenuItem("A2");
@@ -37,7 +38,7 @@ namespace UIElementOrder.Infrastructure.Module
         }
         private void UnExtendMenu()
         {
-            UIExtensionSite menuUIExSite = base.WorkItem.UIExtensionSites["MainMenu"];
+            UIExtensionSite menuUIExSite = base.WorkItem.UIExtensionSites[UIExtensionSiteNames.MainMenu];
             // Remove can arrive before any add, leaving nothing to take away.
             if (TopTi != null)
             {
@@ -52,7 +53,7 @@ namespace UIElementOrder.Infrastructure.Module
         {
         }
 
-        [EventSubscription("AddUserInterfaceExtensions", ThreadOption.UserInterface)]
+        [EventSubscription(EventTopicNames.AddUserInterfaceExtensions, ThreadOption.UserInterface)]
         public void OnAddUserInterfaceExtensions(object sender, EventArgs<string> eventArgs)
         {
             // Only the "A" payload is handled; other values are ignored.
@@ -61,7 +62,7 @@ namespace UIElementOrder.Infrastructure.Module
                 ExtendMenu();
             }
         }
-        [EventSubscription("RemoveUserInterfaceExtensions", ThreadOption.UserInterface)]
+        [EventSubscription(EventTopicNames.RemoveUserInterfaceExtensions, ThreadOption.UserInterface)]
         public void OnRemoveUserInterfaceExtensions(object sender, EventArgs<string> eventArgs)
         {
             if (eventArgs.Data == "A")

@@ -8,7 +8,7 @@ namespace UIElementOrder.AnotherModule.Constants
     /// Empty subclass so this module can refer to the shared command names through its own
     /// namespace.
     /// </summary>
-    public class CommandNames : @UIElementOrder.Infrastructure.Interface.Constants.CommandNames
+    public class CommandNames : UIElementOrder.Infrastructure.Interface.Constants.CommandNames
     {
     }
 }
