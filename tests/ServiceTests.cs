@@ -195,7 +195,7 @@ namespace UIElementOrder.Tests
             {
                 handler.HandleException(plain);
                 ((bribeLioExceptionHandlingService)handler).HandleException(critical);
-                handler.HandleException((Exception)notice);
+                handler.HandleException(notice);
                 handler.HandleException(fatal);
             });
             // Application.Exit leaves a quit message that would end the next modal loop: take it off the queue.

@@ -261,7 +261,7 @@ namespace UIElementOrder.Tests
 
             facade.Sort();
             Assert.Equal(new[] { "Root", "Label", "FontSize", "Priority" }, facade.GetAllConfigs().Cast<ConfigValue>().Select(c => c.Key));
-            Assert.Equal("CART,PLOT", ((ConfigValue)facade.GetMeAndImmediateChildren("LabelPriority").Cast<object>().Single()).Value);
+            Assert.Equal("CART,PLOT", facade.GetMeAndImmediateChildren("LabelPriority").Cast<ConfigValue>().Single().Value);
 
             facade.ResetToDefault();
             Assert.Equal(new[] { "10", "CART,PLOT" }, label.Children.Cast<ConfigValue>().Select(c => c.Value));

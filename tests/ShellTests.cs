@@ -49,7 +49,7 @@ namespace UIElementOrder.Tests
             Assert.Equal("Export jobs", Tool(app, "Export").ToolTipText);
             ToolStripMenuItem jobs = (ToolStripMenuItem)app.Form.MainMenu.Items["JobsMenu"];
             ToolStripItem dummy = jobs.DropDownItems["Dummy"];
-            UltraExplorerBarGroup[] groups = app.Form.LeftWorkspace.Groups.Cast<UltraExplorerBarGroup>().ToArray();
+            UltraExplorerBarGroup[] groups = app.Form.LeftWorkspace.Groups.ToArray();
             Assert.Equal(new[] { "Job Manager", "Tracking" }, groups.Select(g => g.Text));
 
             app.Form.LeftWorkspace.ClickGroup(groups[1]);

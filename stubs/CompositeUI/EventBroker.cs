@@ -115,10 +115,9 @@ namespace Microsoft.Practices.CompositeUI.EventBroker
         {
             foreach (Subscription subscription in subscriptions.ToArray())
             {
-                Subscription current = subscription;
-                SendOrPostCallback call = state => current.Method.Invoke(current.Target, new object[] { sender, e });
-                if (current.ThreadOption == ThreadOption.UserInterface && current.Context != null && current.Context != SynchronizationContext.Current)
-                    current.Context.Send(call, null);
+                SendOrPostCallback call = state => subscription.Method.Invoke(subscription.Target, new object[] { sender, e });
+                if (subscription.ThreadOption == ThreadOption.UserInterface && subscription.Context != null && subscription.Context != SynchronizationContext.Current)
+                    subscription.Context.Send(call, null);
                 else
                     call(null);
             }

@@ -94,8 +94,7 @@ namespace Microsoft.Practices.CompositeUI
         {
             foreach (object attribute in attributes)
             {
-                ServiceDependencyAttribute dependency = attribute as ServiceDependencyAttribute;
-                if (dependency != null)
+                if (attribute is ServiceDependencyAttribute)
                 {
                     object service = services.Get(type);
                     if (service == null)

@@ -1,4 +1,4 @@
-// Stand-in for the sign-in service (sign-in services are not rebuilt here). It signs in the user
+// Stand-in for the sign-in service. It signs in the user
 // running the program without asking for credentials and grants nothing by itself: the user's
 // policy rows come from the policy data file shipped with the program.
 using System;
